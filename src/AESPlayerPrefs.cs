@@ -170,7 +170,7 @@ public class AESPlayerPrefs {
 
 		//현재 CryptoStream개체를 이용해 Buffer 바이트배열에 복호화 시킨 내용을 처음 문자부터 마지막까지(Buffer.Length)
 		//복호화 시킨 전체 바이트수 : 문자열로 변환시1이상의 값이 세팅되어 있을시 정상
-		int iDecSize = cs.Read(Buffer, 0, Buffer.Length);
+		int iDecSize = cs.ReadAtLeast(Buffer, Buffer.Length, false);
 	
 		//MemoryStream 개체를 닫음
 		ms.Close();
@@ -228,7 +228,7 @@ public class AESPlayerPrefs {
 
 		//현재 CryptoStream개체를 이용해 Buffer 바이트배열에 복호화 시킨 내용을 처음 문자부터 마지막까지(Buffer.Length)
 		//복호화 시킨 전체 바이트수 : 문자열로 변환시1이상의 값이 세팅되어 있을시 정상
-		int iDecSize = cs.Read(Buffer, 0, Buffer.Length);
+		int iDecSize = cs.ReadAtLeast(Buffer, Buffer.Length, false);
 
 		//MemoryStream 개체를 닫음
 		ms.Close();

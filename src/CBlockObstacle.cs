@@ -2374,7 +2374,7 @@ public class CBlockObstacle
                     map[m_iBossX + 1, m_iBossY].ResetAllData();
                     map[m_iBossX, m_iBossY + 1].ResetAllData();
                     map[m_iBossX + 1, m_iBossY + 1].ResetAllData();
-                    BlockManager.PTR.e_Check &= ~eObsActive.PIG3;
+                    BlockManager.PTR.e_Check &= ~eObsActive.BIGPIG;
                     BlockManager.PTR.m_BlockItem.m_bItemUse = true;
                     m_iBPStatus = 3;
                     m_iBPDir = 2;

@@ -934,6 +934,10 @@ public class GameDataManager : MonoBehaviour
     #endregion 파워소스기 관련
 
     #region _ Daily Bonus
+    // Roulette reward: kind and resource as Parse_Daily_Roulette_Event numbers them, local item slot
+    public enum m_iItemRewardType { NONE, PAYMENT, ITEM }
+    public enum m_iPaymentResourceType { NONE, LIFE, GEM, COIN }
+    public enum m_iShopIndex { BIG_DROP, ANCIENT_SPOON, USED_STRAW }
     /// <summary>
     /// Only checks that the array is non-empty. The index must still be within range. The same
     /// applies to the other daily bonus getters.

@@ -163,6 +163,9 @@ public partial class PopupManager : MonoBehaviour
     }
   }
 
+  // Star type code to table entry. It starts null; Hide_CallBack fills it on first use.
+  private static Dictionary<string, int> ko;
+
   private void Hide_CallBack(TweenEvent te)
   {
     InputManager.PTR.SetInputEnable(true);

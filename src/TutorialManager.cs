@@ -700,7 +700,7 @@ public class TutorialManager : MonoBehaviour
 		{
 			// When the chain ends in-game while the board is not idle, input is turned off again;
 			// the hint had turned it on.
-			if(m_Tuto_Type == Tuto_Type.INGAME && BlockManager.PTR.m_LogicSta != LOGIC_STATUS.IDLE)
+			if(m_Tuto_Type == Tuto_Type.INGAME && BlockManager.PTR.m_LogicSta != Logicorder.NONE)
 			{
 				InputManager.PTR.SetInputEnable(false);
 			}
