@@ -225,7 +225,7 @@ public static class Program
     static IEnumerable<KeyValuePair<string, object>> Values(GameObject go)
     {
         tk2dBaseSprite sprite = Existing<tk2dBaseSprite>(go);
-        if (sprite != null && sprite.CurrentSprite != null)
+        if (sprite != null && sprite.CurrentSprite.name != string.Empty)
         {
             yield return new KeyValuePair<string, object>("sprite", sprite.CurrentSprite.name);
         }
@@ -238,6 +238,11 @@ public static class Program
         if (bar != null)
         {
             yield return new KeyValuePair<string, object>("value", bar.Value.ToString("0.###", Inv));
+        }
+        AudioSource sound = Existing<AudioSource>(go);
+        if (sound != null && sound.clip != null && sound.isPlaying)
+        {
+            yield return new KeyValuePair<string, object>("sound", sound.clip.name);
         }
     }
 }
