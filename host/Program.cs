@@ -239,6 +239,11 @@ public static class Program
         {
             yield return new KeyValuePair<string, object>("value", bar.Value.ToString("0.###", Inv));
         }
+        Renderer renderer = Existing<Renderer>(go);
+        if (renderer != null && renderer.sharedMaterial != null)
+        {
+            yield return new KeyValuePair<string, object>("alpha", renderer.sharedMaterial.color.a.ToString("0.##", Inv));
+        }
         AudioSource sound = Existing<AudioSource>(go);
         if (sound != null && sound.clip != null && sound.isPlaying)
         {

@@ -214,7 +214,7 @@ public class LocalData
 	
 	public int GetMaxLife()
 	{
-		return 999;
+		return Convert.ToInt32(AESPlayerPrefs.DecryptString(m_iMaxLife));
 	}
 
 	public void SetMaxLifeCount(int count)
@@ -227,7 +227,7 @@ public class LocalData
 
 	public int GetCoin()
 	{
-		return 999999;
+		return Convert.ToInt32(AESPlayerPrefs.DecryptString(m_iCoin));
 	}
 
 	public void SetCoin(int count)
@@ -250,7 +250,7 @@ public class LocalData
 
 	public int GetCredit()
 	{
-		return 999999;
+		return Convert.ToInt32(AESPlayerPrefs.DecryptString(m_iCredit));
 	}
 
 	public void SetCredit(int count)

@@ -108,6 +108,10 @@ public class UI_Title {
 		m_TTLFB.OnClick		+= Click_FB_LOG_Btn;
 		m_TTLQuit.OnClick	+= Click_Quit_Btn;
 		
+		m_goPlay_Btn.GetComponent<tk2dUIItem>().OnClick		+= UIManager.PTR.Play_Btn;
+		m_goGuest_Btn.GetComponent<tk2dUIItem>().OnClick	+= UIManager.PTR.Play_Btn;
+		m_goLogin_Btn.GetComponent<tk2dUIItem>().OnClick	+= UIManager.PTR.Login_Btn;
+		
 		// Only the value 1 means on. Any other stored value shows the crossed-out overlay.
 		if(AESPlayerPrefs.GetInt("Player_Sound_BGM") == 1)
 		{

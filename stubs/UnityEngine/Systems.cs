@@ -682,8 +682,13 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material = new Material();
-        public Material sharedMaterial;
+        public Material sharedMaterial = new Material();
+
+        public Material material
+        {
+            get { return sharedMaterial; }
+            set { sharedMaterial = value; }
+        }
     }
 
     public class MeshRenderer : Renderer
