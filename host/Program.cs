@@ -188,6 +188,10 @@ public static class Program
         {
             Console.WriteLine("host: " + name + " has no tk2dUIItem");
         }
+        else if (!item.gameObject.activeInHierarchy)
+        {
+            Console.WriteLine("host: click refused, " + name + " is not active");
+        }
         else
         {
             try
