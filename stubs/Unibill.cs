@@ -1,7 +1,6 @@
 // Stand-in for Unibill, the in-app billing plug-in (Unibiller, PurchasableItem, PurchaseEvent,
 // UnibillState). It is not Unibill's code and reaches no store. It answers unpaid: Initialise reports
-// SUCCESS through onBillerReady, and every purchase the game starts fails (onPurchaseFailed). Only a
-// test's own call of Unibiller.CompletePurchase raises onPurchaseCompleteEvent.
+// SUCCESS through onBillerReady, and every purchase the game starts fails (onPurchaseFailed).
 using System;
 
 namespace Unibill
@@ -92,19 +91,6 @@ namespace Unibill
             if (failed != null)
             {
                 failed(item);
-            }
-        }
-
-        /// <summary>
-        /// For tests only (the game and host never call it): reports a completed purchase of the
-        /// product with this id and the given store receipt to onPurchaseCompleteEvent.
-        /// </summary>
-        public static void CompletePurchase(string itemId, string receipt)
-        {
-            Action<PurchaseEvent> complete = onPurchaseCompleteEvent;
-            if (complete != null)
-            {
-                complete(new PurchaseEvent(Array.Find(consumables, item => item.Id == itemId) ?? new PurchasableItem(itemId), receipt));
             }
         }
     }

@@ -13,7 +13,6 @@ namespace UnityEngine
         static readonly List<Component> s_Components = new List<Component>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
         static readonly List<Routine> s_Routines = new List<Routine>();
-        static readonly List<Invocation> s_Invokes = new List<Invocation>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
         public static int FrameCount { get; private set; }
@@ -105,7 +104,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    StopCoroutines(mb, null, null);
+                    StopCoroutines(mb, null);
                     if (mb.enabled)
                     {
                         Send(mb, "OnDisable", null);
@@ -203,7 +202,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: new components' Start, every active enabled Update in creation order, Invoke, coroutines,
+        /// One frame: new components' Start, every active enabled Update in creation order, coroutines,
         /// LateUpdate, then the destroys.
         /// </summary>
         public static void RunFrame()
@@ -226,7 +225,6 @@ namespace UnityEngine
                     Send(c, "Update", null);
                 }
             }
-            RunInvokes();
             RunCoroutines();
             foreach (Component c in all)
             {
@@ -301,8 +299,7 @@ namespace UnityEngine
                 {
                     Send(mb, "OnDestroy", null);
                 }
-                StopCoroutines(mb, null, null);
-                CancelInvoke(mb, null);
+                StopCoroutines(mb, null);
             }
             c.m_bDestroyed = true;
             c.gameObject.m_Components.Remove(c);
@@ -449,7 +446,6 @@ namespace UnityEngine
         {
             public MonoBehaviour Owner;
             public string Name;
-            public IEnumerator Root;
             public readonly Stack<IEnumerator> Stack = new Stack<IEnumerator>();
             public object Wait;
             public float WaitUntil;
@@ -468,7 +464,6 @@ namespace UnityEngine
             Routine r = new Routine();
             r.Owner = owner;
             r.Name = name;
-            r.Root = routine;
             r.Stack.Push(routine);
             r.Handle = handle;
             s_Routines.Add(r);
@@ -560,8 +555,8 @@ namespace UnityEngine
             }
         }
 
-        // A name stops only coroutines started by that name; a routine stops the one it started.
-        internal static void StopCoroutines(MonoBehaviour owner, string name, IEnumerator routine)
+        // A name stops only coroutines started by that name; no name stops them all.
+        internal static void StopCoroutines(MonoBehaviour owner, string name)
         {
             foreach (Routine r in s_Routines.ToArray())
             {
@@ -569,65 +564,12 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if ((name != null && r.Name != name) || (routine != null && r.Root != routine))
+                if (name != null && r.Name != name)
                 {
                     continue;
                 }
                 Finish(r);
             }
-        }
-        #endregion
-
-        #region Invoke
-        class Invocation
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public float Due;
-            public float Repeat;
-        }
-
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            Invocation i = new Invocation();
-            i.Owner = owner;
-            i.Method = method;
-            i.Due = Time.time + time;
-            i.Repeat = repeat;
-            s_Invokes.Add(i);
-        }
-
-        static void RunInvokes()
-        {
-            foreach (Invocation i in s_Invokes.ToArray())
-            {
-                if (Time.time < i.Due || !s_Invokes.Contains(i))
-                {
-                    continue;
-                }
-                if (i.Repeat >= 0)
-                {
-                    i.Due += Math.Max(i.Repeat, Time.deltaTime);
-                }
-                else
-                {
-                    s_Invokes.Remove(i);
-                }
-                if (IsLive(i.Owner))
-                {
-                    Send(i.Owner, i.Method, null);
-                }
-            }
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            s_Invokes.RemoveAll(i => ReferenceEquals(i.Owner, owner) && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_Invokes.Exists(i => ReferenceEquals(i.Owner, owner) && i.Method == method);
         }
         #endregion
 

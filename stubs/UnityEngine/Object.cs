@@ -38,8 +38,6 @@ namespace UnityEngine
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj); }
-        public static void Destroy(Object obj, float t) { Engine.Destroy(obj); }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target) { }
 
         public static Object Instantiate(Object original) { return Engine.Clone(original); }
@@ -109,7 +107,6 @@ namespace UnityEngine
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_bActiveSelf; } }
-        public bool isPlaceholder { get { return m_bPlaceholder; } }
 
         public bool activeInHierarchy
         {
@@ -130,12 +127,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
-        }
-
         public void SetActive(bool value)
         {
             if (m_bActiveSelf == value)
@@ -149,15 +140,6 @@ namespace UnityEngine
             {
                 Engine.ActivationChanged(this, after);
             }
-        }
-
-        public void SetActiveRecursively(bool state)
-        {
-            foreach (Transform child in m_Transform.Children)
-            {
-                child.gameObject.SetActiveRecursively(state);
-            }
-            SetActive(state);
         }
 
         public Component GetComponent(Type type)
@@ -177,52 +159,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-            {
-                if (c.GetType().Name == type && !c.m_bDestroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
-        {
-            List<T> list = new List<T>();
-            Collect(list, includeInactive);
-            return list.ToArray();
-        }
-
-        void Collect<T>(List<T> list, bool includeInactive) where T : Component
-        {
-            if (!includeInactive && !activeInHierarchy)
-            {
-                return;
-            }
-            foreach (Component c in m_Components)
-            {
-                if (c is T && !c.m_bDestroyed)
-                {
-                    list.Add((T)c);
-                }
-            }
-            foreach (Transform child in m_Transform.Children)
-            {
-                child.gameObject.Collect(list, includeInactive);
-            }
-        }
 
         public T[] GetComponents<T>() where T : Component
         {
@@ -256,10 +192,9 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
             bool received = false;
             foreach (Component c in m_Components.ToArray())
@@ -269,13 +204,11 @@ namespace UnityEngine
                     received = true;
                 }
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (!received)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
             }
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         /// <summary>
         /// An active object of that name, else an inactive one, else a new blank placeholder (the scene is not
@@ -325,12 +258,6 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions
-    {
-        RequireReceiver = 0,
-        DontRequireReceiver = 1
-    }
-
     public class Component : Object
     {
         internal GameObject m_GameObject;
@@ -357,17 +284,8 @@ namespace UnityEngine
         public Animation animation { get { return m_GameObject.animation; } }
         public AudioSource audio { get { return m_GameObject.audio; } }
 
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
-        public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T[] GetComponents<T>() where T : Component { return m_GameObject.GetComponents<T>(); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
-        public bool CompareTag(string tag) { return m_GameObject.tag == tag; }
     }
 
     public class Behaviour : Component
@@ -396,38 +314,8 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = Engine.FindMethod(GetType(), methodName);
-            if (m == null)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-            IEnumerator routine = m.Invoke(this, args) as IEnumerator;
-            return Engine.StartCoroutine(this, routine, methodName);
-        }
-
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName, null); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, null, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null, null); }
-
-        public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
-    }
-
-    public enum Space
-    {
-        World = 0,
-        Self = 1
+        // Only coroutines started by name stop by name, and the game starts none by name.
+        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
     }
 
     public class Transform : Component, IEnumerable
@@ -510,18 +398,6 @@ namespace UnityEngine
             set { localPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -530,15 +406,6 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        }
-
-        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
@@ -577,25 +444,5 @@ namespace UnityEngine
         }
 
         public Transform FindChild(string name) { return Find(name); }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent)
-            {
-                if (t == parent)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in Children)
-            {
-                child.parent = null;
-            }
-        }
     }
 }

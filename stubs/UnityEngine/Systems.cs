@@ -28,10 +28,6 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
@@ -46,25 +42,17 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get { return Engine.FrameCount; } }
 
         internal static void Advance()
         {
             deltaTime = FrameTime * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += FrameTime;
         }
     }
 
     public enum ScreenOrientation
     {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
+        Portrait = 1
     }
 
     public static class Screen
@@ -72,14 +60,11 @@ namespace UnityEngine
         public static int width { get { return 640; } }
         public static int height { get { return 960; } }
         public static ScreenOrientation orientation = ScreenOrientation.Portrait;
-        public static int sleepTimeout;
     }
 
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11
@@ -103,7 +88,6 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static int targetFrameRate;
-        public static bool isPlaying { get { return true; } }
         public static string dataPath { get { return AppContext.BaseDirectory; } }
 
         /// <summary>
@@ -210,8 +194,6 @@ namespace UnityEngine
         }
 
         public static Object Load(string path) { return Load(path, null); }
-
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
         public static Object Load(string path, Type type)
         {
@@ -329,8 +311,6 @@ namespace UnityEngine
         }
 
         public static void SetString(string key, string value) { Set(key, value); }
-        public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 
         public static string GetString(string key) { return GetString(key, string.Empty); }
 
@@ -340,35 +320,7 @@ namespace UnityEngine
             return Values.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            int value;
-            return int.TryParse(GetString(key, null), out value) ? value : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            float value;
-            return float.TryParse(GetString(key, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : defaultValue;
-        }
-
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
 
         public static void Save()
         {
@@ -390,27 +342,18 @@ namespace UnityEngine
         Began = 0,
         Moved = 1,
         Stationary = 2,
-        Ended = 3,
-        Canceled = 4
+        Ended = 3
     }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Return = 13,
         Escape = 27,
-        Space = 32,
-        Alpha0 = 48,
         Alpha1 = 49,
         Alpha2 = 50,
         Alpha3 = 51,
@@ -418,10 +361,7 @@ namespace UnityEngine
         Alpha5 = 53,
         Alpha6 = 54,
         Alpha7 = 55,
-        Alpha8 = 56,
-        Alpha9 = 57,
-        A = 97,
-        Menu = 319
+        Alpha8 = 56
     }
 
     /// <summary>
@@ -434,7 +374,6 @@ namespace UnityEngine
         static Touch s_Touch;
         static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
 
         public static void BeginTouch(Vector2 position)
         {
@@ -442,26 +381,22 @@ namespace UnityEngine
             s_Touch = new Touch();
             s_Touch.position = position;
             s_Touch.phase = TouchPhase.Began;
-            s_Touch.tapCount = 1;
         }
 
         public static void MoveTouch(Vector2 position)
         {
-            s_Touch.deltaPosition = position - s_Touch.position;
             s_Touch.position = position;
             s_Touch.phase = TouchPhase.Moved;
         }
 
         public static void EndTouch()
         {
-            s_Touch.deltaPosition = Vector2.zero;
             s_Touch.phase = TouchPhase.Ended;
         }
 
         public static void PressKey(KeyCode key)
         {
             s_Down.Add(key);
-            s_Held.Add(key);
         }
 
         internal static void EndFrame()
@@ -475,22 +410,18 @@ namespace UnityEngine
                 else
                 {
                     s_Touch.phase = TouchPhase.Stationary;
-                    s_Touch.deltaPosition = Vector2.zero;
-                }
+                        }
             }
             s_Up.Clear();
             foreach (KeyCode k in s_Down)
             {
                 s_Up.Add(k);
-                s_Held.Remove(k);
             }
             s_Down.Clear();
         }
 
         public static int touchCount { get { return s_bTouching ? 1 : 0; } }
         public static Touch[] touches { get { return s_bTouching ? new Touch[] { s_Touch } : new Touch[0]; } }
-        public static Touch GetTouch(int index) { return touches[index]; }
-        public static bool multiTouchEnabled;
 
         public static Vector3 mousePosition { get { return new Vector3(s_Touch.position.x, s_Touch.position.y, 0); } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_bTouching && s_Touch.phase == TouchPhase.Began; }
@@ -499,7 +430,6 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
     }
 
     public struct Ray
@@ -517,7 +447,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
@@ -527,9 +456,6 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        public float orthographicSize = 480f;
-        public bool orthographic = true;
-
         public static Camera main
         {
             get
@@ -549,12 +475,6 @@ namespace UnityEngine
         {
             Vector3 cam = transform.position;
             return new Vector3(position.x - cam.x + Screen.width / 2, position.y - cam.y + Screen.height / 2, position.z - cam.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            Vector3 cam = transform.position;
-            return new Vector3(cam.x + position.x - Screen.width / 2, cam.y + position.y - Screen.height / 2, cam.z + position.z);
         }
     }
 
@@ -604,7 +524,6 @@ namespace UnityEngine
                 found = true;
                 hitInfo.collider = box;
                 hitInfo.distance = d;
-                hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, centre.z);
             }
             return found;
         }
@@ -709,44 +628,25 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake;
         float m_fEnd = -1f;
 
         public bool isPlaying { get { return loop ? m_fEnd >= 0 : Time.time < m_fEnd; } }
 
         public void Play() { m_fEnd = Time.time + PlayTime; }
         public void Stop() { m_fEnd = -1f; }
-        public void PlayOneShot(AudioClip clip) { }
-    }
-
-    public enum WrapMode
-    {
-        Default = 0,
-        Once = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
     }
 
     /// <summary>
     /// Legacy animation: art has no length here, so a clip plays for a short fixed time and then reports it stopped.
     /// </summary>
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         public const float PlayTime = 0.5f;
 
-        public AnimationClip clip;
-        public WrapMode wrapMode;
         float m_fEnd = -1f;
         string m_sPlaying;
 
         public bool isPlaying { get { return Time.time < m_fEnd; } }
-
-        public bool Play()
-        {
-            return Play(clip != null ? clip.name : string.Empty);
-        }
 
         public bool Play(string animation)
         {
@@ -758,11 +658,6 @@ namespace UnityEngine
         public bool IsPlaying(string name) { return isPlaying && m_sPlaying == name; }
         public void Stop() { m_fEnd = -1f; }
         public void Stop(string name) { m_fEnd = -1f; }
-        public IEnumerator GetEnumerator() { return new List<object>().GetEnumerator(); }
-    }
-
-    public class AnimationClip : Object
-    {
     }
 
     public class Animator : Behaviour
@@ -782,16 +677,6 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-        public Dictionary<string, string> headers
-        {
-            get
-            {
-                Dictionary<string, string> h = new Dictionary<string, string>();
-                h["Content-Type"] = "application/x-www-form-urlencoded";
-                return h;
-            }
-        }
 
         /// <summary>
         /// The fields, urlencoded.
@@ -897,7 +782,6 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public Object Load(string name, Type type) { return Resources.Load(name, type); }
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public static class Caching
