@@ -209,7 +209,7 @@ public static class Program
         Frames(1);
     }
 
-    // The object and its children: active, position, sprite, text, value.
+    // The object and its children: active, position, sprite, text, value, alpha, clip, sound.
     static void Show(Transform t, int depth)
     {
         Vector3 p = t.position;
@@ -247,6 +247,11 @@ public static class Program
         if (renderer != null && renderer.sharedMaterial != null)
         {
             yield return new KeyValuePair<string, object>("alpha", renderer.sharedMaterial.color.a.ToString("0.##", Inv));
+        }
+        tk2dSpriteAnimator animator = Existing<tk2dSpriteAnimator>(go);
+        if (animator != null && animator.Playing)
+        {
+            yield return new KeyValuePair<string, object>("clip", animator.CurrentClip.name);
         }
         AudioSource sound = Existing<AudioSource>(go);
         if (sound != null && sound.clip != null && sound.isPlaying)

@@ -83,6 +83,7 @@ public partial class PopupManager : MonoBehaviour
 		m_Btn_DragonInfo		= GameObject.Find("Btn_DragonInfo").GetComponent<tk2dUIItem>();
 		
 		m_Btn_DragonInfo.OnClick += Show_Dragon_Info;
+		GameObject.Find("Dragon_Info_Close").GetComponent<tk2dUIItem>().OnClick += Hide_Dragon_Info;
 		
 	
 		//--------------------------------------------------------------------------	
@@ -93,6 +94,9 @@ public partial class PopupManager : MonoBehaviour
 		m_DL_Check		= m_goDL_Check.transform.FindChild("Box_Check").gameObject;
 		m_DL_DESText	= GameObject.Find("DL_Des_Text").GetComponent<tk2dTextMesh>();
 		m_DL_ButtonText = GameObject.Find("DL_Btn_Text").GetComponent<tk2dTextMesh>();
+		m_goDL_Check.GetComponent<tk2dUIItem>().OnClick += DragonLevelUpChecker;
+		GameObject.Find("DL_Btn").GetComponent<tk2dUIItem>().OnClick += Dragon_LevelUp_Shart_Btn;
+		GameObject.Find("DL_Close").GetComponent<tk2dUIItem>().OnClick += Hide_DragonLevelUp;
 		
 		
 		//-------------------------------------------------------------------
@@ -107,6 +111,8 @@ public partial class PopupManager : MonoBehaviour
 		}
 		
 		m_GF_Jewel_Cnt	= GameObject.Find("GF_Jewel_Cnt").GetComponent<tk2dTextMesh>();
+		GameObject.Find("GF_Buy_Btn").GetComponent<tk2dUIItem>().OnClick += Failed_MoveBuy_Btn;
+		GameObject.Find("GF_GiveUp_Btn").GetComponent<tk2dUIItem>().OnClick += Failed_GiveUp_Btn;
 		
 		
 		
@@ -160,6 +166,8 @@ public partial class PopupManager : MonoBehaviour
 		//------------------Invite_friend--------------------------
 		m_ISA				= GameObject.Find("I_FriendBoard").GetComponent<tk2dUIScrollableArea>();
 		m_go_FriendBoard	= GameObject.Find("I_Content");
+		GameObject.Find("I_Invite_Btn").GetComponent<tk2dUIItem>().OnClick += Invite_Friend_Button;
+		GameObject.Find("I_Close").GetComponent<tk2dUIItem>().OnClick += Hide_Invite_Popup;
 		
 		m_Res_Invite_Btn	= Resources.Load("Prefab/Popup/Invite_Friend") as GameObject;
 	
@@ -200,6 +208,7 @@ public partial class PopupManager : MonoBehaviour
 		m_Res_MsgBtn		= Resources.Load("Prefab/Popup/MessageBoard") as GameObject;
 		
 		m_M_MsgCnt			= GameObject.Find("M_MsgCnt").GetComponent<tk2dTextMesh>();
+		GameObject.Find("M_Close").GetComponent<tk2dUIItem>().OnClick += Hide_Message_Popup;
 		
 		m_Btn_Message = GameObject.Find("Btn_Message").GetComponent<tk2dUIItem>();
 		m_Btn_Message.OnClick += Show_Message_Popup;
@@ -212,6 +221,9 @@ public partial class PopupManager : MonoBehaviour
 		m_ND_Check		= m_goND_Check.transform.FindChild("Box_Check").gameObject;
 		m_ND_DESText	= GameObject.Find("ND_Des_Text").GetComponent<tk2dTextMesh>();
 		m_ND_ButtonText = GameObject.Find("ND_BTN_Text").GetComponent<tk2dTextMesh>();
+		m_goND_Check.GetComponent<tk2dUIItem>().OnClick += newDragonChecker;
+		GameObject.Find("ND_Btn").GetComponent<tk2dUIItem>().OnClick += newDragon_Share_Btn;
+		GameObject.Find("ND_Close").GetComponent<tk2dUIItem>().OnClick += Hide_NewDragon;
 
 		
 		//-------------------------------------------------------------------	
@@ -249,6 +261,8 @@ public partial class PopupManager : MonoBehaviour
 		
 		
 		m_P_StageLabel   = GameObject.Find("P_Play_Level_Text").GetComponent<tk2dTextMesh>();    // 해금될 스테이지말
+		GameObject.Find("P_Play_Btn").GetComponent<tk2dUIItem>().OnClick += Play_StartLevel;
+		GameObject.Find("P_Close").GetComponent<tk2dUIItem>().OnClick += Play_HidePopup;
 		//----------
 		
 		for(int i = 0; i < 3;i++)
@@ -259,6 +273,7 @@ public partial class PopupManager : MonoBehaviour
 		
 		m_P_TargetLabel = GameObject.Find("P_Target_Text_Label").GetComponent<tk2dTextMesh>();		// 타겟Label
 		
+		System.Action[] StartItem = { Play_StartItem1, Play_StartItem2, Play_StartItem3, Play_StartItem4 };
 		for(int i = 0; i < 4; i++)
 		{
 			m_P_TB[i]							= GameObject.Find("P_TrgObj" + (i + 1));
@@ -274,6 +289,8 @@ public partial class PopupManager : MonoBehaviour
 			
 			m_P_ItemBuyBtn[i]     = GameObject.Find("Item_Buy_Btn" + (i + 1));
 			m_P_ItemCancelBtn[i]  = GameObject.Find("Item_Cancel_Btn" + (i + 1));
+			m_P_ItemBuyBtn[i].GetComponent<tk2dUIItem>().OnClick += StartItem[i];
+			m_P_ItemCancelBtn[i].GetComponent<tk2dUIItem>().OnClick += StartItem[i];
 			
 		}
 		
@@ -320,6 +337,8 @@ public partial class PopupManager : MonoBehaviour
 		m_goSC_Check	= GameObject.Find("SC_Check");
 		m_SC_Check		= m_goSC_Check.GetComponent<tk2dUIItem>();
 		m_SC_Check.OnClick	+= SetSComplete_Check;
+		GameObject.Find("SC_OK_Btn").GetComponent<tk2dUIItem>().OnClick += Complete_HidePopup;
+		GameObject.Find("SC_Close").GetComponent<tk2dUIItem>().OnClick += Hide_Complete_Popup;
 		
 		m_SC_goCheck	= GameObject.Find("SC_Check_Img");
 
@@ -344,6 +363,8 @@ public partial class PopupManager : MonoBehaviour
 		
 		m_SP_fri_Name		= m_SP_friParent.transform.FindChild("name").GetComponent<tk2dTextMesh>();
 		m_SP_fri_rank		= m_SP_friParent.transform.FindChild("number").GetComponent<tk2dTextMesh>();
+		GameObject.Find("SP_Let_Btn").GetComponent<tk2dUIItem>().OnClick += Let_Them_Know_Btn;
+		GameObject.Find("SP_Close").GetComponent<tk2dUIItem>().OnClick += Hide_Score_Pass_Btn;
 		
 		// Rest positions are read here, before any popup moves these objects, so they can be put
 		// back later.
@@ -353,6 +374,9 @@ public partial class PopupManager : MonoBehaviour
 		
 		//-------------Story Complete--------------
 		m_SF_Level_Label 		= GameObject.Find("SF_Level_Label").GetComponent<tk2dTextMesh>();
+		GameObject.Find("SF_Retry_Btn").GetComponent<tk2dUIItem>().OnClick += Failed_RetryBtn;
+		GameObject.Find("SF_OK_Btn").GetComponent<tk2dUIItem>().OnClick += Failed_HidePopup;
+		GameObject.Find("SF_Close").GetComponent<tk2dUIItem>().OnClick += Failed_Close_Btn;
 		
 		for(int i = 0; i < 4; i++)		// 오브젝트 참조
 		{
@@ -367,6 +391,18 @@ public partial class PopupManager : MonoBehaviour
 		m_bisCoinShop		=	false;							//상점이 DailyReWard 로 인해 켜지는 것일 경우 참이됨.
 
 		//************Shop Popup***************
+		System.Action[] BuyCoin = { BuyCoin_1000, BuyCoin_8000, BuyCoin_66500 };
+		for(int i = 0; i < 3; i++)
+			GameObject.Find("item_coin_btn_" + (i + 1)).GetComponent<tk2dUIItem>().OnClick += BuyCoin[i];
+		GameObject.Find("Shop_Coin_Close").GetComponent<tk2dUIItem>().OnClick += HideCoinShopPopup;
+		System.Action[] BuyJewel = { Buy_Jewel_52, Buy_Jewel_110, Buy_Jewel_235, Buy_Jewel_360, Buy_Jewel_625, Buy_Jewel_1450 };
+		for(int i = 0; i < 6; i++)
+			GameObject.Find("item_jewel_btn_" + (i + 1)).GetComponent<tk2dUIItem>().OnClick += BuyJewel[i];
+		GameObject.Find("Shop_Jewel_Close").GetComponent<tk2dUIItem>().OnClick += Hide_Jewel_Popup;
+		System.Action[] BuyLife = { Buy_Life_1, Buy_Life_3, Buy_Life_FullUp, Buy_Life_Max_3, Buy_Life_1DayLimit, Buy_Life_Unlimit };
+		for(int i = 0; i < 6; i++)
+			m_lLifeBtn[i].GetComponent<tk2dUIItem>().OnClick += BuyLife[i];
+		GameObject.Find("Shop_Life_Close").GetComponent<tk2dUIItem>().OnClick += Hide_Life_Popup;
 		
 		//-----------------------------
 		m_Lobby_Coin	= GameObject.Find("Lobby_Coin").GetComponent<tk2dUIItem>();
@@ -406,6 +442,8 @@ public partial class PopupManager : MonoBehaviour
 		
 		m_KB_Open_Level				= m_KB_Open.GetComponent<tk2dUIItem>();
 		m_KB_Open_Level.OnClick		+= Open_Key_Box_Btn;
+		m_KB_AskFriend.GetComponent<tk2dUIItem>().OnClick += ShowKeyAskPopup;
+		GameObject.Find("KB_Close").GetComponent<tk2dUIItem>().OnClick += HideKeyBoxPopup;
 		
 		for(int i = 0; i < 3; i++)
 		{

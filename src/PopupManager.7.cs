@@ -433,11 +433,13 @@ public partial class PopupManager : MonoBehaviour
 				Rev_Popup_List.Add("Popup_shop_coin");
 				if(PlayerManager.PTR.m_bStageItem_2)
 				{
-					GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[1] * m_fDisRate));
+					if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[1] * m_fDisRate));
+					else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[1] * m_fDisRate));
 				}
 				if(PlayerManager.PTR.m_bStageItem_3)
 				{
-					GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[2] * m_fDisRate));
+					if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[2] * m_fDisRate));
+					else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[2] * m_fDisRate));
 				}
 				UIManager.PTR.ShowPlayerCoinUI();
 			}
@@ -505,11 +507,13 @@ public partial class PopupManager : MonoBehaviour
 				Rev_Popup_List.Add("Popup_shop_coin");
 				if(PlayerManager.PTR.m_bStageItem_1)
 				{
-					GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[0] * m_fDisRate));
+					if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[0] * m_fDisRate));
+					else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[0] * m_fDisRate));
 				}
 				if(PlayerManager.PTR.m_bStageItem_3)
 				{
-					GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[2] * m_fDisRate));
+					if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[2] * m_fDisRate));
+					else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[2] * m_fDisRate));
 				}
 				UIManager.PTR.ShowPlayerCoinUI();
 			}
@@ -585,11 +589,13 @@ public partial class PopupManager : MonoBehaviour
 					Rev_Popup_List.Add("Popup_shop_coin");
 					if(PlayerManager.PTR.m_bStageItem_1)
 					{
-						GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[0] * m_fDisRate));
+						if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[0] * m_fDisRate));
+						else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[0] * m_fDisRate));
 					}
 					if(PlayerManager.PTR.m_bStageItem_2)
 					{
-						GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[1] * m_fDisRate));
+						if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[1] * m_fDisRate));
+						else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[1] * m_fDisRate));
 					}
 					UIManager.PTR.ShowPlayerCoinUI();
 				}

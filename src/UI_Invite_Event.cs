@@ -11,6 +11,13 @@ public class UI_Invite_Event : MonoBehaviour {
 	/// </summary>
 	bool m_bisCheck = true ;
 
+	void Awake()
+	{
+		m_goCheck = transform.FindChild("I_Check").gameObject ;
+
+		GetComponent<tk2dUIItem>().OnClick += ToggleCheck ;
+	}
+
 	public void ToggleCheck()
 	{
 		SoundManager.PTR.PlayOnceSound("click") ;

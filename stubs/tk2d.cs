@@ -90,6 +90,11 @@ public class tk2dSpriteAnimator : MonoBehaviour
         get { return m_bPlaying; }
     }
 
+    public tk2dSpriteAnimationClip CurrentClip
+    {
+        get { return m_sClip == null ? null : new tk2dSpriteAnimationClip { name = m_sClip }; }
+    }
+
     public bool IsPlaying(string name)
     {
         return m_bPlaying && m_sClip == name;
@@ -127,6 +132,11 @@ public class tk2dSpriteAnimator : MonoBehaviour
     }
 }
 
+public class tk2dSpriteAnimationClip
+{
+    public string name;
+}
+
 public class tk2dCamera : MonoBehaviour
 {
     public float ZoomFactor = 1f;
@@ -134,7 +144,13 @@ public class tk2dCamera : MonoBehaviour
 
 public class tk2dUIProgressBar : MonoBehaviour
 {
-    public float Value;
+    float m_fValue;
+
+    public float Value
+    {
+        get { return m_fValue; }
+        set { m_fValue = Mathf.Clamp01(value); }
+    }
 }
 
 public class tk2dUIScrollableArea : MonoBehaviour
