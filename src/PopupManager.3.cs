@@ -58,10 +58,8 @@ public partial class PopupManager : MonoBehaviour
       {
         if (this.m_ActivePopup.Count > 0)
         {
-          // This branch resets and deactivates whichever popup is last in m_ActivePopup, then
-          // removes the entry that matches the passed name.
-          this.PopupList[this.m_ActivePopup[this.m_ActivePopup.Count - 1]].transform.localPosition = Vector3.zero;
-          this.PopupList[this.m_ActivePopup[this.m_ActivePopup.Count - 1]].SetActive(false);
+          this.PopupList[name].transform.localPosition = Vector3.zero;
+          this.PopupList[name].SetActive(false);
           this.m_ActivePopup.Remove(name);
         }
         else

@@ -108,10 +108,7 @@ public partial class PopupManager : MonoBehaviour
 
 			for(int i=0; i<oPopup.Length; i++)
 			{
-				// This assigns the inherited Unity name property of this component's GameObject,
-				// not a local variable.
-				name = oPopup [i];
-				Hide_Popup (name, Popup_SP.NONE);
+				Hide_Popup (oPopup [i], Popup_SP.NONE);
 			}
 
 			oPopup = null;

@@ -81,10 +81,11 @@ public partial class PopupManager : MonoBehaviour
 				if(LocalDataManager.PTR.Data.GetCredit() > 8)
 				{
 					// Offline, life refills to the maximum, 8 gems are deducted, and the gem
-					// display is refreshed to match.
+					// and life displays are refreshed to match.
 					LocalDataManager.PTR.Data.SetLifeCount(LocalDataManager.PTR.Data.GetMaxLife());
 					LocalDataManager.PTR.Data.SetCreditValue(-8);
 					UIManager.PTR.ShowPlayerJewelUI();
+					UIManager.PTR.ShowPlayerHeartUI();
 					Hide_Popup("Popup_nomorelife", Popup_SP.RIGHT);
 				}
 				else

@@ -14,6 +14,9 @@ public class Host
 {
     public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 
+    // The game server stand-in to point GAME_SERVER at; none means offline.
+    public GameServer Server;
+
     Process m_Process;
     readonly StringBuilder m_Output = new StringBuilder();
 
@@ -36,6 +39,10 @@ public class Host
         start.RedirectStandardError = true;
         start.Environment["GAME_DATA_PATH"] = DataPath;
         start.Environment.Remove("GAME_SERVER");
+        if (Server != null)
+        {
+            start.Environment["GAME_SERVER"] = Server.Url;
+        }
         m_Process = Process.Start(start);
     }
 

@@ -1,0 +1,117 @@
+using Xunit;
+
+public class OnlineTests
+{
+    const string Login = "wait 3\nclick Start_Login_Btn\nwait 1\nclick Start_Play_Btn\nwait 4";
+
+    [Fact]
+    public void LoginLoadsThePlayerFromTheServerIntoTheIntroThenTheLobby()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host first = new Host { Server = server };
+            first.Start();
+            string title = first.Send("wait 3\nshow Start_Login_Btn\nshow Start_Guest_Btn");
+            string intro = first.Send("click Start_Login_Btn\nwait 1\nclick Start_Play_Btn\nwait 10\nshow Intro\nclick Intro_OK\nwait 3");
+            Assert.Contains("Popup_Game_Success active", first.Play("red", true));
+            first.Send("wait 15");
+            first.Finish();
+
+            Host second = new Host { Server = server };
+            string lobby = second.Run(Login + "\nshow Lobby\nshow Coin_Text\nshow Jewel_Text\nshow Level2\n");
+
+            Assert.Contains("Start_Login_Btn active", title);
+            Assert.Contains("Start_Guest_Btn active", title);
+            Assert.Contains("Intro active", intro);
+            Assert.Contains("Lobby active", lobby);
+            Assert.Contains("Coin_Text active (0, 0) text=\"5,030\"", lobby);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"10\"", lobby);
+            Assert.Contains("m_xml_game_end", server.Log);
+            Assert.DoesNotContain("Exception", first.Output + second.Output);
+        }
+    }
+
+    [Fact]
+    public void AnOutOfDateVersionShowsThePopupWhoseOkGoesOnToTheTitle()
+    {
+        using (GameServer server = new GameServer("149"))
+        {
+            string output = new Host { Server = server }.Run(
+                "wait 3\nshow Popup_Version_Check\nshow Version_Text_2\nshow Start_Login_Btn\nclick Version_OK_Btn\nwait 1\nshow Popup_Version_Check\nshow Start_Login_Btn\n");
+            string[] parts = output.Split("> click Version_OK_Btn");
+
+            Assert.Contains("Popup_Version_Check active", parts[0]);
+            Assert.Contains("Version_Text_2 active (0, 0) text=\"1.4.9\"", parts[0]);
+            Assert.Contains("Start_Login_Btn inactive", parts[0]);
+            Assert.Contains("Popup_Version_Check inactive", parts[1]);
+            Assert.Contains("Start_Login_Btn active", parts[1]);
+        }
+    }
+
+    [Fact]
+    public void AGuestWithANetworkBuysCoinsAndLivesWithJewelsButNoJewels()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host host = new Host { Server = server };
+            host.Save(5, data => { data.SetCreditValue(5); data.SetLifeCount(2); });
+            string output = host.Run(
+                "wait 3\nclick Start_Guest_Btn\nwait 3\nclick Lobby_Coin\nwait 1\nclick item_coin_btn_1\nwait 1\nshow Coin_Text\nshow Jewel_Text\n" +
+                "click Shop_Coin_Close\nwait 1\nclick Lobby_Life\nwait 1\nclick item_life_btn_1\nwait 1\nshow Life_Cnt_Text\nshow Jewel_Text\n" +
+                "click item_life_btn_2\nwait 1\nshow Popup_shop_life\nshow Popup_shop_jewel\nclick item_jewel_btn_1\nshow UI_Loading\nshow Jewel_Text\n");
+            string[] parts = output.Split("> click item_life_btn_2");
+
+            Assert.Contains("Coin_Text active (0, 0) text=\"6,000\"", parts[0]);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"6\"", parts[0]);
+            Assert.Contains("Life_Cnt_Text active (0, 0) text=\"3\"", parts[0]);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"4\"", parts[0]);
+            Assert.Contains("Popup_shop_life inactive", parts[1]);
+            Assert.Contains("Popup_shop_jewel active", parts[1]);
+            Assert.Contains("UI_Loading inactive", parts[1]);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"4\"", parts[1]);
+            Assert.DoesNotContain("Exception", output);
+        }
+    }
+
+    [Fact]
+    public void ARequestWithTheServerDownShowsConnectionLostAndRetrySendsItAgain()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host host = new Host { Server = server };
+            host.Start();
+            host.Send("wait 3\nclick Start_Login_Btn\nwait 1");
+            server.Stop();
+            string lost = host.Send("click Start_Play_Btn\nwait 3\nshow Popup_connectionlost");
+            server.Start();
+            string retried = host.Send("click CL_Retry\nwait 4\nshow Popup_connectionlost\nshow Intro");
+            host.Finish();
+
+            Assert.Contains("Popup_connectionlost active", lost);
+            Assert.Contains("Popup_connectionlost inactive", retried);
+            Assert.Contains("Intro active", retried);
+            Assert.Contains("m_xml_gameinfo", server.Log);
+        }
+    }
+
+    [Fact]
+    public void ConnectionLostHidesEveryOpenPopupAndKeepsThePopupManagerFound()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host host = new Host { Server = server };
+            host.Start();
+            host.Send("wait 3\nclick Start_Login_Btn\nwait 1\nclick Start_Play_Btn\nwait 10\nclick Intro_OK\nwait 3");
+            host.Play("red", true);
+            host.Send("wait 15\nclick SC_OK_Btn\nwait 2\nclick Lobby_Coin\nwait 1\nclick Lobby_Life\nwait 1");
+            server.Stop();
+            string lost = host.Send("click item_life_btn_1\nwait 3\nshow Popup_connectionlost\nshow Popup_shop_coin\nshow Popup_shop_life\nshow PopupManager");
+            host.Finish();
+
+            Assert.Contains("Popup_connectionlost active", lost);
+            Assert.Contains("Popup_shop_coin inactive", lost);
+            Assert.Contains("Popup_shop_life inactive", lost);
+            Assert.Contains("PopupManager active", lost);
+        }
+    }
+}
