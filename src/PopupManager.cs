@@ -233,8 +233,8 @@ public partial class PopupManager : MonoBehaviour
 		/// </summary>
 		Vector3 m_vInvitePos                 = new Vector3(115.0f, 0.0f, -30.0f);
 
-		List<string> Invite_Name             = new List<string>();
-		List<string> Invite_UID              = new List<string>();
+		List<string> Invite_Name             = null;
+		List<string> Invite_UID              = null;
 		#endregion 
 		#region Popup item unlocked
 		tk2dTextMesh m_IU_ItemName                      = null;

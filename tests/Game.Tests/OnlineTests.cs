@@ -115,3 +115,67 @@ public class OnlineTests
         }
     }
 }
+
+public class LoggedInTests
+{
+    // Logs in, plays level 1 from the intro and closes its complete popup, in the lobby.
+    static Host InTheLobby(GameServer server)
+    {
+        Host host = new Host { Server = server };
+        host.Start();
+        host.Send("wait 3\nclick Start_Login_Btn\nwait 1\nclick Start_Play_Btn\nwait 10\nclick Intro_OK\nwait 3");
+        Assert.Contains("Popup_Game_Success active", host.Play("red", true));
+        host.Send("wait 15\nclick SC_OK_Btn\nwait 2");
+        return host;
+    }
+
+    [Fact]
+    public void FriendsRankMessagesAndInvitesGoThroughTheServer()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host host = InTheLobby(server);
+            string ranking = host.Send("show RankingContent\nclick RankingContent/Prefab6(Clone)/btn_coin\nwait 2\nshow Coin_Text");
+            string messages = host.Send("click Btn_Message\nwait 1\nshow M_MsgCnt\nclick M_Content/Msg_3/MC_CoinAccept_Btn\nwait 2\nshow Coin_Text\nshow M_MsgCnt\nclick M_Close\nwait 1");
+            string invite = host.Send("click Btn_Invite\nwait 1\nshow I_Content\nclick I_Invite_Btn\nwait 2\nshow Popup_Invite");
+            host.Finish();
+
+            Assert.Contains("Rank_Name active (0, 0) text=\"Bob\"", ranking);
+            Assert.Contains("text=\"Alice\"", ranking);
+            Assert.Contains("Coin_Text active (0, 0) text=\"5,130\"", ranking);
+            Assert.Contains("M_MsgCnt active (0, 0) text=\"4 Received gifts\"", messages);
+            Assert.Contains("Coin_Text active (0, 0) text=\"5,230\"", messages);
+            Assert.Contains("M_MsgCnt active (0, 0) text=\"3 Received gifts\"", messages);
+            Assert.Contains("I_FName active (115, -40) text=\"Cara\"", invite);
+            Assert.Contains("Popup_Invite inactive", invite);
+            Assert.Contains("m_xml_collect_friend_bonus", server.Log);
+            Assert.Contains("m_xml_accept_gift", server.Log);
+            Assert.Matches("m_invite .* ids=\\d+,\\d+", server.Log);
+            Assert.DoesNotContain("Exception", host.Output);
+        }
+    }
+
+    [Fact]
+    public void LevelsAndPurchasesChangeTheServersBalances()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host host = InTheLobby(server);
+            string lobby = host.Send("show Coin_Text\nshow Jewel_Text");
+            string bought = host.Send("click Lobby_Coin\nwait 1\nclick item_coin_btn_1\nwait 2\nshow Coin_Text\nshow Jewel_Text\nclick Shop_Coin_Close\nwait 1");
+            string shortOf = host.Send("click Lobby_Life\nwait 1\nclick item_life_btn_1\nwait 2\nshow Popup_shop_life\nshow Popup_shop_jewel");
+            host.Finish();
+
+            Assert.Contains("m_xml_game_start [100000000000001] gid=1", server.Log);
+            Assert.Contains("m_xml_game_end [100000000000001] gid=1 result=success", server.Log);
+            Assert.Contains("Coin_Text active (0, 0) text=\"5,030\"", lobby);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"10\"", lobby);
+            Assert.Contains("Coin_Text active (0, 0) text=\"6,030\"", bought);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"1\"", bought);
+            Assert.Contains("paid 9 jewels, level 2, coin 6030, jewel 1", server.Log);
+            Assert.Contains("Popup_shop_life inactive", shortOf);
+            Assert.Contains("Popup_shop_jewel active", shortOf);
+            Assert.DoesNotContain("Exception", host.Output);
+        }
+    }
+}
