@@ -294,7 +294,6 @@ static class Program
 			friends.Add(new XElement("FRIENDS", A("uid", fr.Uid), A("game_level", fr.Level), A("star_point", fr.StarsEach * (fr.Level - 1)),
 				A("fb_fname", fr.FName), A("fb_name", fr.Name), A("fb_imgsrc", Img(fr.Uid)), A("sendable", sendable ? 1 : 0), A("waiting", waiting)));
 		}
-		p.GrantFreeKeys(T);
 		XElement root = Root(A("uid", p.Uid), A("game_level", p.Level), StarAttributes(p), A("coin", p.Coin), A("credit", p.Credit),
 			A("max_life", p.MaxLife), A("fb_name", "Stand-in Player"), A("fb_imgsrc", Img(p.Uid)), A("dailyspin", p.FreeSpin ? 1 : 0),
 			Wheel(p.FreeSpin ? Data.FreeWheel : Data.PaidWheel, -1), games, items, LifeItems(p), messages, Boxes(p, false, false, 1),
@@ -368,7 +367,6 @@ static class Program
 		if (gid == p.Level && gate.Length == 0)
 		{
 			p.Level = Math.Min(gid + 1, T.Games.Count + 1);
-			p.GrantFreeKeys(T);
 		}
 		Log(head + " gid=" + gid + " result=success score=" + score + " stars=" + stars + note + gate + " -> +" + gain + " stars, reward "
 			+ (type == 1 ? value + " coins" : type == 2 ? value + " of item " + id : "none") + ", " + Balances(p));

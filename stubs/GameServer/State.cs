@@ -150,7 +150,10 @@ sealed class Player
 		return -1;
 	}
 
-	/// <summary>Starts the waiting box's clock, and gives one key ("-1", no friend) per full wait since.</summary>
+	/// <summary>
+	/// The game keeps the free key's countdown in its own time and checks again when it ends, so the
+	/// first check starts the waiting box's clock and each later one gives a key ("-1", no friend).
+	/// </summary>
 	public void GrantFreeKeys(Tables t)
 	{
 		int i = WaitingBox();
@@ -158,17 +161,11 @@ sealed class Player
 		{
 			return;
 		}
-		if (KeyClock[i] == default(DateTime))
-		{
-			KeyClock[i] = DateTime.Now;
-			return;
-		}
-		int wait = Math.Max(1, t.Box(i + 1, "key_waiting_time"));
-		while (Keys[i].Count < t.Box(i + 1, "key_requirement") && (DateTime.Now - KeyClock[i]).TotalSeconds >= wait)
+		if (KeyClock[i] != default(DateTime) && Keys[i].Count < t.Box(i + 1, "key_requirement"))
 		{
 			Keys[i].Add("-1");
-			KeyClock[i] = KeyClock[i].AddSeconds(wait);
 		}
+		KeyClock[i] = DateTime.Now;
 	}
 
 	/// <summary>Seconds until the next free key of box row i: the full wait for a box that is not waiting.</summary>

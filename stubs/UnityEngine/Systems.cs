@@ -712,7 +712,10 @@ namespace UnityEngine
 
         public string url { get; private set; }
         public string error { get; private set; }
-        public bool isDone { get; private set; }
+        // As in Unity, a request is not done on the frame that started it.
+        readonly int m_iFrame = Engine.FrameCount;
+        bool m_bDone;
+        public bool isDone { get { return m_bDone && Engine.FrameCount > m_iFrame; } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public byte[] bytes { get { return m_Bytes; } }
         public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
@@ -771,7 +774,7 @@ namespace UnityEngine
             {
                 error = e.GetBaseException().Message;
             }
-            isDone = true;
+            m_bDone = true;
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
