@@ -93,8 +93,9 @@ public class Host
 
     /// <summary>
     /// Plays the level on screen until it ends: each move is a swap that makes a match, read from
-    /// the board's cells. To clear, moves that match the goal colour come first; to fail, moves
-    /// without it, as high on the board as can be. Returns the output of the last move.
+    /// the board's cells (obstacles, whose sprites start "b_", stay put). To clear, moves that match
+    /// the goal colour come first; to fail, moves without it, as high on the board as can be.
+    /// Returns the output of the last move.
     /// </summary>
     public string Play(string colour, bool clear)
     {
@@ -108,7 +109,7 @@ public class Host
             }
             var swaps = from a in board.Keys
                         from b in new[] { (a.Item1 + 1, a.Item2), (a.Item1, a.Item2 + 1) }
-                        where board.ContainsKey(b)
+                        where board.ContainsKey(b) && board[a] != "b" && board[b] != "b"
                         let colours = Matched(board, a, b)
                         where colours.Count > 0
                         orderby colours.Contains(colour) == clear descending, clear ? 0 : b.Item2
