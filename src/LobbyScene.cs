@@ -169,9 +169,12 @@ public class LobbyScene : GameStatus, IGameStatus {
                 // The last entry in m_ActivePopup is the top popup; only that one is closed per
                 // key press.
                 int topIndex = PopupManager.PTR.m_ActivePopup.Count - 1;
+                // The play popup closes as its close button does, giving back the boosters' coins.
                 // These popups close with no slide direction, and the dragon info popup closes
                 // upward; the rest slide right.
-                if (PopupManager.PTR.m_ActivePopup[topIndex].Equals("Popup_Play") || PopupManager.PTR.m_ActivePopup[topIndex].Equals("Popup_unlocknextstage") || PopupManager.PTR.m_ActivePopup[topIndex].Equals("Popup_OpenStage")) {
+                if (PopupManager.PTR.m_ActivePopup[topIndex].Equals("Popup_Play")) {
+                    PopupManager.PTR.Play_HidePopup();
+                } else if (PopupManager.PTR.m_ActivePopup[topIndex].Equals("Popup_unlocknextstage") || PopupManager.PTR.m_ActivePopup[topIndex].Equals("Popup_OpenStage")) {
                     PopupManager.PTR.Hide_Popup(PopupManager.PTR.m_ActivePopup[topIndex], Popup_SP.NONE);
                 } else if (PopupManager.PTR.m_ActivePopup[topIndex].Equals("Popup_Dragon_Info")) {
                     PopupManager.PTR.Hide_Popup(PopupManager.PTR.m_ActivePopup[topIndex], Popup_SP.UP);

@@ -78,7 +78,7 @@ public partial class PopupManager : MonoBehaviour
 			}
 			else
 			{
-				if(LocalDataManager.PTR.Data.GetCredit() > 8)
+				if(LocalDataManager.PTR.Data.GetCredit() >= 8)
 				{
 					// Offline, life refills to the maximum, 8 gems are deducted, and the gem
 					// and life displays are refreshed to match.
@@ -657,6 +657,22 @@ public partial class PopupManager : MonoBehaviour
 					PlayerManager.PTR.m_bStageItem_4 = false;
 					Hide_Popup("Popup_Play", Popup_SP.NONE);
 					Rev_Popup_List.Add("Popup_shop_coin");
+					if(PlayerManager.PTR.m_bStageItem_1)
+					{
+						if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[0] * m_fDisRate));
+						else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[0] * m_fDisRate));
+					}
+					if(PlayerManager.PTR.m_bStageItem_2)
+					{
+						if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[1] * m_fDisRate));
+						else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[1] * m_fDisRate));
+					}
+					if(PlayerManager.PTR.m_bStageItem_3)
+					{
+						if(NetworkManager.m_bisLogin) GameDataManager.PTR.SetPlayerCoin((int)(m_Item_Cost[2] * m_fDisRate));
+						else LocalDataManager.PTR.Data.SetCoinValue((int)(m_Item_Cost[2] * m_fDisRate));
+					}
+					UIManager.PTR.ShowPlayerCoinUI();
 				}
 			}
 		}

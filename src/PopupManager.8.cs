@@ -372,7 +372,6 @@ public partial class PopupManager : MonoBehaviour
         int iRank = 0;
         
         StopCoroutine("Start_Complete_SetPopupData");
-        m_bisStopMiddle = true;
         
         if(NetworkManager.m_bisLogin)
         {
@@ -473,6 +472,7 @@ public partial class PopupManager : MonoBehaviour
                     // reused inside it.
                     FeedParams.Add("actions","{\"name\":\"Get Free Coin\" , \"link\":\"" + sTarget + "\"}");
                     
+                    m_bisStopMiddle = true;
                     FB.API("/me/feed", Facebook.HttpMethod.POST, Complete_CallBack, FeedParams);
                 }
                 else
@@ -754,9 +754,9 @@ public partial class PopupManager : MonoBehaviour
         string mName = GameDataManager.PTR.GetPlayerName();
         int mRank = PlayerManager.PTR.m_iPrevRank;
         int ChRank = PlayerManager.PTR.m_iCurrRank;
-        // left is the previous rank minus the current rank. For example, going from 5 to 2 gives
-        // 3. The friend now at ChRank+1 is the one named in the text.
-        int left = mRank - ChRank;
+        // left counts the friends passed besides the one named in the text, the friend now at
+        // ChRank+1. For example, going from 5 to 2 gives 2.
+        int left = mRank - ChRank - 1;
         
         string fName = GameDataManager.PTR.GetGameRankFriendName(PlayerManager.PTR.m_iClickLevel, ChRank+1);
 
@@ -765,7 +765,7 @@ public partial class PopupManager : MonoBehaviour
 
         m_SP_Title.text = "Score Passed at Level " + PlayerManager.PTR.m_iClickLevel;
         
-        // A difference of zero uses the short text without the count of other friends.
+        // With no other friend passed, the short text is used.
         if( left == 0 )
         {
             m_SP_Des.text = "you passed " + fName;

@@ -184,9 +184,7 @@ public partial class PopupManager : MonoBehaviour
         SoundManager.PTR.PlayOnceSound("click");
 		if (NetworkManager.m_bisLogin)
 		{
-			// A strict "> 9" check means a balance of exactly 9 is rejected, even though 9 is the
-			// price. The life purchases use ">=" instead.
-			if (GameDataManager.PTR.GetPlayerCredit() > 9)
+			if (GameDataManager.PTR.GetPlayerCredit() >= 9)
 			{
                 if (Main.PTR.m_sDevice == "ios")
                 {
@@ -209,7 +207,7 @@ public partial class PopupManager : MonoBehaviour
 				this.Hide_Popup("Popup_shop_coin", Popup_SP.RIGHT);
 			}
 		}
-		else if (LocalDataManager.PTR.Data.GetCredit() > 9)
+		else if (LocalDataManager.PTR.Data.GetCredit() >= 9)
 		{
             if (Main.PTR.m_sDevice == "ios")
             {
@@ -238,14 +236,14 @@ public partial class PopupManager : MonoBehaviour
 
 	/// <summary>
 	/// Buys 8000 coins for 59 credit (server package "2"), with the same login split and the same
-	/// strict threshold as BuyCoin_1000.
+	/// threshold as BuyCoin_1000.
 	/// </summary>
 	public void BuyCoin_8000()
 	{
         SoundManager.PTR.PlayOnceSound("click");
 		if (NetworkManager.m_bisLogin)
 		{
-			if (GameDataManager.PTR.GetPlayerCredit() > 59)
+			if (GameDataManager.PTR.GetPlayerCredit() >= 59)
 			{
                 if (Main.PTR.m_sDevice == "ios")
                 {
@@ -264,7 +262,7 @@ public partial class PopupManager : MonoBehaviour
 				this.Hide_Popup("Popup_shop_coin", Popup_SP.RIGHT);
 			}
 		}
-		else if (LocalDataManager.PTR.Data.GetCredit() > 59)
+		else if (LocalDataManager.PTR.Data.GetCredit() >= 59)
 		{
             if (Main.PTR.m_sDevice == "ios")
             {
@@ -288,15 +286,14 @@ public partial class PopupManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Buys 66500 coins for 399 credit (server package "3"). A balance of exactly 399 is refused by
-	/// the "&gt; 399" check.
+	/// Buys 66500 coins for 399 credit (server package "3").
 	/// </summary>
 	public void BuyCoin_66500()
 	{
         SoundManager.PTR.PlayOnceSound("click");
 		if (NetworkManager.m_bisLogin)
 		{
-			if (GameDataManager.PTR.GetPlayerCredit() > 399)
+			if (GameDataManager.PTR.GetPlayerCredit() >= 399)
 			{
                 if (Main.PTR.m_sDevice == "ios")
                 {
@@ -316,7 +313,7 @@ public partial class PopupManager : MonoBehaviour
 				this.Hide_Popup("Popup_shop_coin", Popup_SP.RIGHT);
 			}
 		}
-		else if (LocalDataManager.PTR.Data.GetCredit() > 399)
+		else if (LocalDataManager.PTR.Data.GetCredit() >= 399)
 		{
             if (Main.PTR.m_sDevice == "ios")
             {
@@ -690,8 +687,7 @@ public partial class PopupManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The full refill adds GetMaxLife lives through SetLifeValue. Whether that is capped at the
-    /// maximum depends on SetLifeValue.
+    /// The full refill sets the lives to GetMaxLife.
     /// </summary>
     public void Buy_Life_FullUp()
     {
@@ -728,7 +724,7 @@ public partial class PopupManager : MonoBehaviour
                 Main.PTR.GA3.LogEvent(new EventHitBuilder().SetEventCategory("No_Login_Buy_Life").SetEventAction("AND_Life_Full").SetEventLabel("AND_Life_Full").SetEventValue(1));
             }
             LocalDataManager.PTR.Data.SetCreditValue(-8);
-			LocalDataManager.PTR.Data.SetLifeValue(LocalDataManager.PTR.Data.GetMaxLife());
+			LocalDataManager.PTR.Data.SetLifeCount(LocalDataManager.PTR.Data.GetMaxLife());
 			UIManager.PTR.ShowPlayerHeartUI();
 			UIManager.PTR.ShowPlayerJewelUI();
             SetLifeShopPopupData();

@@ -2246,8 +2246,8 @@ public class UI_Lobby
 	#region LevelFriendRank
 	/// <summary>
 	/// Shows the friend ranking for one level: the top three plus the player and their neighbours.
-	/// m_lLFRank holds one-based ranks, so the data lookups use rank - 1 and the shown rank number
-	/// is the rank itself.
+	/// m_lLFRank holds one-based ranks, so the star and score lookups use rank - 1 and the shown
+	/// rank number is the rank itself.
 	/// </summary>
 	public void SetLevelFriendRank(int Level)
 	{
@@ -2315,7 +2315,7 @@ public class UI_Lobby
 			}
 			
 			tempPhoto = tempFace.transform.FindChild("FriendPhoto").gameObject;
-			imgSrc = GameDataManager.PTR.GetFriendImgSrc(m_lLFRank[i] - 1);
+			imgSrc = GameDataManager.PTR.GetGameRankFriendImgSrc(Level, m_lLFRank[i]);
 			
 			GameDataManager.PTR.CreateFriendImg2(imgSrc, tempPhoto);
 			

@@ -11,7 +11,7 @@ public class LevelTests
         host.Send("wait 3\nclick Start_Play_Btn\nwait 8.5\nclick Intro_OK\nwait 3");
         Assert.Contains("Popup_Game_Success active", host.Play("red", true));
         string shown = host.Send("wait 15\nshow Popup_SComplete\nshow SC_Level_Label");
-        string closed = host.Send("click SC_OK_Btn\nwait 1\nshow Popup_SComplete\nshow BGM\nshow Lobby");
+        string closed = host.Send("click SC_OK_Btn\nwait 1\nshow Popup_SComplete\nshow BGM\nshow Lobby\nkey Escape\nwait 1\nshow Popup_Exit_Game\nkey Escape\nwait 1");
         host.Send("click Level2\nwait 1\nclick P_Play_Btn\nwait 4");
         Assert.Contains("Popup_Game_Success active", host.Play("blue", true));
         string shownAgain = host.Send("wait 15\nshow Popup_SComplete");
@@ -23,6 +23,7 @@ public class LevelTests
         Assert.Contains("Popup_SComplete inactive", closed);
         Assert.Contains("BGM active (0, 0) sound=lobby", closed);
         Assert.Contains("Lobby active", closed);
+        Assert.Contains("Popup_Exit_Game active", closed);
         Assert.Contains("Popup_SComplete active", shownAgain);
         Assert.Contains("Popup_SComplete inactive", closedAgain);
         LocalData saved = (LocalData)AESPlayerPrefs.LoadNormalData(Path.Combine(host.DataPath, "LocalData.dat"));

@@ -36,15 +36,16 @@ public class LobbyTests
     public void BoostersAreChargedOnToggleAndAllGivenBackWhenCoinsRunShort()
     {
         Host host = new Host();
-        host.Save(15, data => data.SetCoinValue(650 - data.GetCoin()));
+        host.Save(15, data => data.SetCoinValue(550 - data.GetCoin()));
         string output = host.Run(
             "wait 3\nclick Start_Play_Btn\nwait 3\nclick Level15\nwait 1\nclick Item_Buy_Btn1\nshow Coin_Text\nclick Item_Buy_Btn3\nshow Coin_Text\n" +
-            "click Item_Cancel_Btn1\nshow Coin_Text\nclick P_Close\nwait 1\nshow Coin_Text\n" +
-            "click Level15\nwait 1\nclick Item_Buy_Btn1\nclick Item_Buy_Btn3\nclick Item_Buy_Btn2\nwait 1\nshow Coin_Text\nshow Popup_Play\nshow Popup_shop_coin\n");
+            "click Item_Cancel_Btn1\nshow Coin_Text\nkey Escape\nwait 1\nshow Coin_Text\n" +
+            "click Level15\nwait 1\nclick Item_Buy_Btn1\nclick Item_Buy_Btn3\nclick Item_Buy_Btn2\nwait 1\nshow Coin_Text\nshow Popup_Play\nshow Popup_shop_coin\n" +
+            "click Shop_Coin_Close\nwait 1\nclick Level15\nwait 1\nclick Item_Buy_Btn1\nclick Item_Buy_Btn3\nclick Item_Buy_Btn4\nwait 1\nshow Coin_Text\n");
         string[] coins = System.Text.RegularExpressions.Regex.Matches(output, "Coin_Text active \\(0, 0\\) text=\"(\\d+)\"")
             .Select(m => m.Groups[1].Value).ToArray();
 
-        Assert.Equal(new[] { "450", "350", "550", "650", "650" }, coins);
+        Assert.Equal(new[] { "350", "250", "450", "550", "550", "550" }, coins);
         Assert.Contains("Popup_Play inactive", output);
         Assert.Contains("Popup_shop_coin active", output);
         Assert.DoesNotContain("Exception", output);

@@ -54,21 +54,21 @@ public class OnlineTests
         using (GameServer server = new GameServer())
         {
             Host host = new Host { Server = server };
-            host.Save(5, data => { data.SetCreditValue(5); data.SetLifeCount(2); });
+            host.Save(5, data => { data.SetCreditValue(7); data.SetLifeCount(2); });
             string output = host.Run(
-                "wait 3\nclick Start_Guest_Btn\nwait 3\nclick Lobby_Coin\nwait 1\nclick item_coin_btn_1\nwait 1\nshow Coin_Text\nshow Jewel_Text\n" +
-                "click Shop_Coin_Close\nwait 1\nclick Lobby_Life\nwait 1\nclick item_life_btn_1\nwait 1\nshow Life_Cnt_Text\nshow Jewel_Text\n" +
-                "click item_life_btn_2\nwait 1\nshow Popup_shop_life\nshow Popup_shop_jewel\nclick item_jewel_btn_1\nshow UI_Loading\nshow Jewel_Text\n");
-            string[] parts = output.Split("> click item_life_btn_2");
+                "wait 3\nclick Start_Guest_Btn\nwait 3\nclick Lobby_Life\nwait 1\nclick item_life_btn_3\nwait 1\nshow Life_Cnt_Text\nshow Jewel_Text\n" +
+                "click Shop_Life_Close\nwait 1\nclick Lobby_Coin\nwait 1\nclick item_coin_btn_1\nwait 1\nshow Coin_Text\nshow Jewel_Text\n" +
+                "click item_coin_btn_1\nwait 1\nshow Popup_shop_coin\nshow Popup_shop_jewel\nclick item_jewel_btn_1\nshow UI_Loading\nshow Jewel_Text\n");
+            string[] parts = output.Split("> click item_coin_btn_1");
 
-            Assert.Contains("Coin_Text active (0, 0) text=\"6,000\"", parts[0]);
-            Assert.Contains("Jewel_Text active (0, 0) text=\"6\"", parts[0]);
-            Assert.Contains("Life_Cnt_Text active (0, 0) text=\"3\"", parts[0]);
-            Assert.Contains("Jewel_Text active (0, 0) text=\"4\"", parts[0]);
-            Assert.Contains("Popup_shop_life inactive", parts[1]);
-            Assert.Contains("Popup_shop_jewel active", parts[1]);
-            Assert.Contains("UI_Loading inactive", parts[1]);
-            Assert.Contains("Jewel_Text active (0, 0) text=\"4\"", parts[1]);
+            Assert.Contains("Life_Cnt_Text active (0, 0) text=\"5\"", parts[0]);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"9\"", parts[0]);
+            Assert.Contains("Coin_Text active (0, 0) text=\"6,000\"", parts[1]);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"0\"", parts[1]);
+            Assert.Contains("Popup_shop_coin inactive", parts[2]);
+            Assert.Contains("Popup_shop_jewel active", parts[2]);
+            Assert.Contains("UI_Loading inactive", parts[2]);
+            Assert.Contains("Jewel_Text active (0, 0) text=\"0\"", parts[2]);
             Assert.DoesNotContain("Exception", output);
         }
     }
