@@ -180,9 +180,7 @@ public partial class PopupManager : MonoBehaviour
 			iPlayerCredit = GameDataManager.PTR.GetPlayerCredit();
 
 			iItemPrice = GameDataManager.PTR.GetItemCreditPrice(m_iInGameItemId);
-			// Online, the credit must be strictly greater than the price. Offline it only needs to
-			// be equal or greater.
-			if(iPlayerCredit > iItemPrice)
+			if(iPlayerCredit >= iItemPrice)
 			{
 					if(Main.PTR.m_sDevice == "ios")
 					{
