@@ -95,9 +95,9 @@ public class Host
     /// Plays the level on screen until it ends: each move is a swap that makes a match, read from
     /// the board's cells (obstacles, whose sprites start "b_", stay put). To clear, moves that match
     /// the goal colour come first; to fail, moves without it, as high on the board as can be.
-    /// Returns the output of the last move.
+    /// Returns the output of the last move; the show commands, if any, run after each move.
     /// </summary>
-    public string Play(string colour, bool clear)
+    public string Play(string colour, bool clear, string show = "")
     {
         string last = string.Empty;
         for (int move = 0; move < 60; move++)
@@ -119,8 +119,8 @@ public class Host
                 return last;
             }
             var (from, to) = swaps.First();
-            last = Send(string.Format("drag {0} {1} {2} {3}\nwait 2.5\nshow InGame\nshow Popup_Game_Failed\nshow Popup_Game_Success",
-                55 + 76 * from.Item1, 775 - 76 * from.Item2, 55 + 76 * to.Item1, 775 - 76 * to.Item2));
+            last = Send(string.Format("drag {0} {1} {2} {3}\nwait 2.5\nshow InGame\nshow Popup_Game_Failed\nshow Popup_Game_Success\n{4}",
+                55 + 76 * from.Item1, 775 - 76 * from.Item2, 55 + 76 * to.Item1, 775 - 76 * to.Item2, show));
             if (last.Contains("InGame inactive") || last.Contains("Popup_Game_Failed active") || last.Contains("Popup_Game_Success active"))
             {
                 return last;

@@ -50,4 +50,59 @@ public class LobbyTests
         Assert.Contains("Popup_shop_coin active", output);
         Assert.DoesNotContain("Exception", output);
     }
+
+    [Fact]
+    public void TheHudCountsTheRefillDownAndALifeComesBackWhenItEnds()
+    {
+        Host host = new Host();
+        host.Save(5, data => { data.SetLifeCount(3); data.SetRemainTime(20); });
+        string output = host.Run(
+            "wait 3\nclick Start_Play_Btn\nwait 3\nshow Coin_Text\nshow Jewel_Text\nshow Life_Cnt_Text\nshow Life_Text\nwait 2\nshow Life_Text\n" +
+            "wait 20\nshow Life_Cnt_Text\nshow Life_Text\n");
+        string[] parts = output.Split("> wait 20");
+
+        Assert.Contains("Coin_Text active (0, 0) text=\"5,000\"", parts[0]);
+        Assert.Contains("Jewel_Text active (0, 0) text=\"10\"", parts[0]);
+        Assert.Contains("Life_Cnt_Text active (0, 0) text=\"3\"", parts[0]);
+        string[] countdown = System.Text.RegularExpressions.Regex.Matches(parts[0], "Life_Text active \\(0, 0\\) text=\"(00:\\d\\d)\"")
+            .Select(m => m.Groups[1].Value).ToArray();
+        Assert.Equal(2, countdown.Length);
+        Assert.True(string.CompareOrdinal(countdown[1], countdown[0]) < 0);
+        Assert.Contains("Life_Cnt_Text active (0, 0) text=\"4\"", parts[1]);
+        Assert.Matches("Life_Text active \\(0, 0\\) text=\"14:5\\d\"", parts[1]);
+    }
+
+    [Fact]
+    public void AKeyBoxOpensTheNextStageWhoseLevelsThenOpen()
+    {
+        Host host = new Host();
+        host.Save(11);
+        string output = host.Run(
+            "wait 3\nclick Start_Play_Btn\nwait 3\nclick Level11\nwait 1\nshow Popup_Play\nclick KB_S1\nwait 1\nshow Popup_OpenStage\n" +
+            "click OS_Unlock\nwait 3\nshow Popup_stageunlock\nclick SU_Close\nwait 1\nclick Level11\nwait 1\nshow Popup_Play\n");
+        string[] parts = output.Split("> click OS_Unlock");
+
+        Assert.Contains("Popup_Play inactive", parts[0]);
+        Assert.Contains("Popup_OpenStage active", parts[0]);
+        Assert.Contains("Popup_stageunlock active", parts[1]);
+        Assert.Contains("Popup_Play active", parts[1]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void TheLobbyOptionsSwitchTheMusicAndShowTheHelpAndTheBackKeyAsksToExit()
+    {
+        Host host = new Host();
+        host.Save(5);
+        string output = host.Run(
+            "wait 3\nclick Start_Play_Btn\nwait 3\nclick LB_Option\nwait 1\nclick LB_BGM_Btn\nshow LB_BGM_NOT\nclick LB_BGM_Btn\nshow LB_BGM_NOT\n" +
+            "click LB_Help_Btn\nwait 1\nshow Popup_HowToPlay\nclick HTP_Arrow_R\nshow HTP_Page_2\nclick HTP_Close\nwait 1\nclick LB_Option_Back\nwait 1\n" +
+            "key Escape\nwait 1\nshow Popup_Exit_Game\nclick Exit_Cancel\nwait 1\nshow Popup_Exit_Game\n");
+
+        Assert.Matches("LB_BGM_NOT active(.|\n)*LB_BGM_NOT inactive", output);
+        Assert.Contains("Popup_HowToPlay active", output);
+        Assert.Contains("HTP_Page_2 active", output);
+        Assert.Matches("Popup_Exit_Game active(.|\n)*Popup_Exit_Game inactive", output);
+        Assert.DoesNotContain("Exception", output);
+    }
 }

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class OnlineTests
@@ -70,6 +73,56 @@ public class OnlineTests
             Assert.Contains("UI_Loading inactive", parts[2]);
             Assert.Contains("Jewel_Text active (0, 0) text=\"0\"", parts[2]);
             Assert.DoesNotContain("Exception", output);
+        }
+    }
+
+    [Fact]
+    public void TheDailyRoulettePaysTheFreeAndThePaidSpinsPrizesAndWithoutJewelsOpensTheJewelShop()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host host = new Host { Server = server };
+            host.Save(5, data => { data.SetCreditValue(-8); data.SetLifeCount(0); });
+            LocalData before = (LocalData)AESPlayerPrefs.LoadNormalData(Path.Combine(host.DataPath, "LocalData.dat"));
+            const string spin = "click Btn_DailyRoulette\nwait 1\nshow DR_Free_Spin\nclick DR_Spin_Btn\nwait 12\nshow DR_Reward_Text\nclick DR_CLOSE\nwait 1\n";
+            string spins = host.Run("wait 3\nclick Start_Guest_Btn\nwait 3\n" + spin + spin);
+            LocalData after = (LocalData)AESPlayerPrefs.LoadNormalData(Path.Combine(host.DataPath, "LocalData.dat"));
+            host.Save(5, data => { data.SetCreditValue(-9); data.SetDailyBounsFree(false); data.SetDailyBoundTime(82800); });
+            string shortOf = host.Run("wait 3\nclick Start_Guest_Btn\nwait 3\nclick Btn_DailyRoulette\nwait 1\nclick DR_Spin_Btn\nwait 2\nshow Popup_DailyRoulette\nshow Popup_shop_jewel\n")
+                .Split("> click DR_Spin_Btn").Last();
+
+            Assert.Matches("DR_Free_Spin active(.|\n)*DR_Free_Spin inactive", spins);
+            int prizes = Regex.Matches(spins, "DR_Reward_Text active \\(0, 0\\) text=\"x (\\d+)\"").Sum(m => int.Parse(m.Groups[1].Value));
+            int gained = after.GetCoin() - before.GetCoin() + after.GetCredit() - before.GetCredit() + after.GetLifeCount() - before.GetLifeCount();
+            for (int i = 0; i < 3; i++)
+            {
+                gained += after.GetItemCnt(i) - before.GetItemCnt(i);
+            }
+            Assert.Equal(prizes - 2, gained);
+            Assert.Contains("Popup_DailyRoulette inactive", shortOf);
+            Assert.Contains("Popup_shop_jewel active", shortOf);
+            Assert.DoesNotContain("Exception", host.Output);
+        }
+    }
+
+    [Fact]
+    public void TheDragonInfoOpensAndClosesAndAClearedLevelFiveUnlocksTheTrickle()
+    {
+        using (GameServer server = new GameServer())
+        {
+            Host host = new Host { Server = server };
+            host.Save(5);
+            host.Start();
+            string info = host.Send("wait 3\nclick Start_Guest_Btn\nwait 3\nclick Btn_DragonInfo\nwait 1\nshow Popup_Dragon_Info\nclick Dragon_Info_Close\nwait 1\nshow Popup_Dragon_Info");
+            host.Send("click Level5\nwait 1\nclick P_Play_Btn\nwait 4");
+            Assert.Contains("Popup_Game_Success active", host.Play("red", true));
+            string unlocked = host.Send("wait 15\nclick SC_OK_Btn\nwait 2\nshow Popup_itemunlocked\nshow IU_ItemName");
+            host.Finish();
+
+            Assert.Matches("Popup_Dragon_Info active(.|\n)*Popup_Dragon_Info inactive", info);
+            Assert.Contains("Popup_itemunlocked active", unlocked);
+            Assert.Contains("IU_ItemName active (0, 0) text=\"Trickle\"", unlocked);
+            Assert.DoesNotContain("Exception", host.Output);
         }
     }
 
