@@ -93,8 +93,9 @@ public class Host
 
     /// <summary>
     /// Plays the level on screen until it ends: each move is a swap that makes a match, read from
-    /// the board's cells (obstacles, whose sprites start "b_", stay put). To clear, moves that match
-    /// the goal colour come first; to fail, moves without it, as high on the board as can be.
+    /// the board's cells (obstacles, whose sprites start "b_" or "ob_", and wrapped cells stay put;
+    /// while the board shows no move, as in a shuffle, it waits). To clear, moves that match the
+    /// goal colour come first; to fail, moves without it, as high on the board as can be.
     /// Returns the output of the last move; the show commands, if any, run after each move.
     /// </summary>
     public string Play(string colour, bool clear, string show = "")
@@ -103,20 +104,30 @@ public class Host
         for (int move = 0; move < 60; move++)
         {
             Dictionary<(int, int), string> board = new Dictionary<(int, int), string>();
-            foreach (Match m in Regex.Matches(Send("show UseBlock"), @"^  \d+_\d+ active \((-?\d+), (-?\d+)\) sprite=([a-z]+)", RegexOptions.Multiline))
+            HashSet<(int, int)> stay = new HashSet<(int, int)>();
+            foreach (Match m in Regex.Matches(Send("show UseBlock"), @"^  \d+_\d+(_OBS)? active \((-?\d+), (-?\d+)\) sprite=([a-z]+)", RegexOptions.Multiline))
             {
-                board[((int.Parse(m.Groups[1].Value) + 265) / 76, (295 - int.Parse(m.Groups[2].Value)) / 76)] = m.Groups[3].Value;
+                (int, int) cell = ((int.Parse(m.Groups[2].Value) + 265) / 76, (295 - int.Parse(m.Groups[3].Value)) / 76);
+                if (m.Groups[1].Success || m.Groups[4].Value == "b" || m.Groups[4].Value == "ob")
+                {
+                    stay.Add(cell);
+                }
+                else
+                {
+                    board[cell] = m.Groups[4].Value;
+                }
             }
             var swaps = from a in board.Keys
                         from b in new[] { (a.Item1 + 1, a.Item2), (a.Item1, a.Item2 + 1) }
-                        where board.ContainsKey(b) && board[a] != "b" && board[b] != "b"
+                        where board.ContainsKey(b) && !stay.Contains(a) && !stay.Contains(b)
                         let colours = Matched(board, a, b)
                         where colours.Count > 0
                         orderby colours.Contains(colour) == clear descending, clear ? 0 : b.Item2
                         select (a, b);
             if (!swaps.Any())
             {
-                return last;
+                Send("wait 1");
+                continue;
             }
             var (from, to) = swaps.First();
             last = Send(string.Format("drag {0} {1} {2} {3}\nwait 2.5\nshow InGame\nshow Popup_Game_Failed\nshow Popup_Game_Success\n{4}",

@@ -87,17 +87,19 @@ public class LevelTests
     }
 
     [Fact]
-    public void MatchesFillTheDragonsGaugeThenItFires()
+    public void MatchesFillTheDragonsGaugeThenItFiresAndEmptiesItWhileTheLevelGoesOn()
     {
         Host host = new Host();
-        host.Save(5);
+        host.Save(25);
         host.Start();
-        host.Send("wait 3\nclick Start_Play_Btn\nwait 3\nclick Level5\nwait 1\nclick P_Play_Btn\nwait 4");
-        Assert.Contains("Popup_Game_Success active", host.Play("red", true, "show Dragon_Progress1"));
+        host.Send("wait 3\nclick Start_Play_Btn\nwait 3\nclick Level25\nwait 1\nclick P_Play_Btn\nwait 4");
+        host.Play("red", true, "show Dragon_Progress1");
         host.Finish();
 
-        List<int> lit = host.Output.Split("> show Dragon_Progress1").Skip(1)
-            .Select(part => Regex.Matches(part, "Dragon_gauge0\\d active").Count).ToList();
+        // The gauge of each move that left the level going on.
+        List<int> lit = host.Output.Split("> drag").Skip(1)
+            .Where(move => move.Contains("InGame active") && move.Contains("Popup_Game_Failed inactive") && move.Contains("Popup_Game_Success inactive"))
+            .Select(move => Regex.Matches(move, "Dragon_gauge0\\d active").Count).ToList();
         int filled = lit.FindIndex(count => count > 0);
         Assert.True(filled >= 0);
         Assert.Contains(0, lit.Skip(filled));
