@@ -104,7 +104,7 @@ public class AssetBundleManager : MonoBehaviour
             // DTDs.
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(www.text);
-            NodeList = xmlDoc.ChildNodes;
+            NodeList = xmlDoc.SelectNodes("/*");
 
             // Each child of the first top-level node must have Name, Version, URL and Size
             // attributes. A missing attribute throws, and a value that is not a number makes
@@ -126,6 +126,7 @@ public class AssetBundleManager : MonoBehaviour
         else
         {
             Debug.Log("에셋 번들 로드 실패 : 게임 종료");
+            Application.Quit();
         }
     }
 
