@@ -283,12 +283,12 @@ public class BlockManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Works as a toggle, with m_PrevLogicSta == NONE meaning "not paused". Pausing saves the
+	/// Works as a toggle, with m_LogicSta == PAUSE meaning "paused". Pausing saves the
 	/// current state; the next call restores it and clears the saved value.
 	/// </summary>
 	public void PauseGameLogic()
 	{
-		if (m_PrevLogicSta == Logicorder.NONE)
+		if (m_LogicSta != Logicorder.PAUSE)
 		{
 			m_PrevLogicSta = m_LogicSta;
 			m_LogicSta = Logicorder.PAUSE;
