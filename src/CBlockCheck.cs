@@ -254,13 +254,13 @@ public class CBlockCheck
 			int check_up;
 			check_down = y + m_iDown;
 			check_up = y - m_iUp;
-			if (check_down - check_up % 2 == 1)
+			if ((check_down - check_up) % 2 == 1)
 			{
-				y = check_down - check_up / 2 + 1;
+				y = check_up + (check_down - check_up) / 2 + 1;
 				if (!m_LStandPos.Contains(new Vector2(x,y)) && ChkMap[x,y] == 0)
 					m_LStandPos.Add(new Vector2(x,y));
 			}else {
-				y = check_down - check_up / 2;
+				y = check_up + (check_down - check_up) / 2;
 				if (!m_LStandPos.Contains(new Vector2(x,y)) && ChkMap[x,y] == 0)
 					m_LStandPos.Add(new Vector2(x,y));
 			}
@@ -271,13 +271,13 @@ public class CBlockCheck
 			int check_left;
 			check_right = x + m_iRight;
 			check_left = x - m_iLeft;
-			if (check_right - check_left % 2 == 1)
+			if ((check_right - check_left) % 2 == 1)
 			{
-				x = check_right - check_left / 2 + 1;
+				x = check_left + (check_right - check_left) / 2 + 1;
 				if (!m_LStandPos.Contains(new Vector2(x,y)) && ChkMap[x,y] == 0)
 					m_LStandPos.Add(new Vector2(x,y));
 			}else {
-				x = check_right - check_left / 2;
+				x = check_left + (check_right - check_left) / 2;
 				if (!m_LStandPos.Contains(new Vector2(x,y)) && ChkMap[x,y] == 0)
 					m_LStandPos.Add(new Vector2(x,y));
 			}
@@ -290,7 +290,7 @@ public class CBlockCheck
 		// after a player swap only the orientations with two neighbours to the right or below are
 		// accepted.
 		if(BlockManager.PTR.m_bisCombo){
-			if ((m_iRight == 2 && m_iLeft == 1) || (m_iUp == 1 && m_iDown == 2) || (m_iRight == 1 && m_iLeft == 2) || (m_iUp == 2 && m_iDown == 1))
+			if ((m_iRight == 2 && m_iLeft == 1) || (m_iUp == 1 && m_iDown == 2) || (m_iRight == 1 && m_iLeft == 2 && !m_LStandPos.Contains(new Vector2(x-1,y))) || (m_iUp == 2 && m_iDown == 1 && !m_LStandPos.Contains(new Vector2(x,y-1))))
 			{
 				if(!m_LStandPos.Contains(Pos) && ChkMap[x,y] == 0)
 					m_LStandPos.Add(Pos);
@@ -1001,6 +1001,7 @@ public class CBlockCheck
 			}else{
 				m_lNorDelBlock.Clear();
 				m_vEPos.Clear();
+				InitChkMap();
 			}
 		}
 		SoundManager.PTR.PlayOnceSound("shuffle");
