@@ -654,18 +654,26 @@ public class CBlockCombo
         if (PlayerManager.PTR.m_bStageItem_2)
             iMul = 2;
 
-        // These additions happen once for each GOALBLOCK entry. With three entries, a block
-        // matching none of them adds 250*m_iPoint three times.
+        // The GOALBLOCK entries are only searched here; the additions happen once below,
+        // whatever the number of entries.
+        bool bGoal = false;
+        bool bWrapGoal = false;
         for (int i = 0; i < GameDataManager.PTR.GOALBLOCK.Count; i++)
         {
             if (GameDataManager.PTR.GOALBLOCK[i].BlockID == map[iX, iY].code)
-                PlayerManager.PTR.m_iPlayerScore += (1000 * map[iX, iY].m_iPoint) * iMul;
-            else
-                PlayerManager.PTR.m_iPlayerScore += (250 * map[iX, iY].m_iPoint) * iMul;
+                bGoal = true;
 
             if (GameDataManager.PTR.GOALBLOCK[i].BlockID == map[iX, iY].m_WrapBlock.code)
-                PlayerManager.PTR.m_iPlayerScore += 1000 * iMul;
+                bWrapGoal = true;
         }
+
+        if (bGoal)
+            PlayerManager.PTR.m_iPlayerScore += (1000 * map[iX, iY].m_iPoint) * iMul;
+        else
+            PlayerManager.PTR.m_iPlayerScore += (250 * map[iX, iY].m_iPoint) * iMul;
+
+        if (bWrapGoal)
+            PlayerManager.PTR.m_iPlayerScore += 1000 * iMul;
 
         if (map[iX, iY].code.Contains("050"))
             PlayerManager.PTR.m_iPlayerScore += 100 * iMul;
