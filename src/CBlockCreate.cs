@@ -431,7 +431,7 @@ public class CBlockCreate
             {
                 BlockManager.PTR.e_Check |= eObsActive.FLOWER;
             }
-            else
+
             {
                 if (keyList[i].Equals("0601"))                                              BlockManager.PTR.e_Check |= eObsActive.NAUTIL;
                 else if (keyList[i].Equals("0801") || keyList[i].Equals("0802") || keyList[i].Equals("1501") || keyList[i].Equals("1502") || keyList[i].Equals("1503"))
