@@ -496,9 +496,9 @@ public class CBlockDelete
                 if (GameDataManager.PTR.GOALBLOCK[j].BlockID == map[x, y].m_WrapBlock.code)
                 {
 
-                    // Only wrap codes "0301" and "0701" spawn a dummy here, yet a target is added
-                    // for every matching goal below. The list of targets can therefore grow longer
-                    // than the list of dummies.
+                    // Only wrap codes "0301" and "0701" spawn a dummy here; any other code skips
+                    // the target and count below, so the list of targets stays in step with the
+                    // list of dummies.
                     switch (map[x, y].m_WrapBlock.code)
                     {
                         case "0301":
@@ -540,6 +540,8 @@ public class CBlockDelete
                                 m_LD_Block.Add(Group);
                             }
                             break;
+                        default:
+                            continue;
                     }
                     // 블록을 소모할때 더미이미지가 날라간다.
                     switch (GameDataManager.PTR.GOALBLOCK.Count)
@@ -681,6 +683,7 @@ public class CBlockDelete
         m_LD_Block.Clear();
         m_LDelMovePos.Clear();
         m_lDelIdx.Clear();
+        m_iFlag = 0;
 
         yield return null;
 
@@ -730,7 +733,6 @@ public class CBlockDelete
         m_LMovePos.Clear();
         m_LDummy.Clear();
         m_Lidx.Clear();
-        m_iFlag = 0;
         m_iMaxCnt = 0;
     }
 
@@ -1168,9 +1170,9 @@ public class CBlockDelete
                 // 블록을 소모할때 더미이미지가 날라간다.
                 for (int j = 0; j < GameDataManager.PTR.GOALBLOCK.Count; j++)
                 {
-                    // A target is added only when a matching goal exists. If no goal is 0803 or
-                    // 1504, m_LSGDelMovePos falls shorter than m_LSGD_Block, and the index lookups
-                    // in the loop below depend on the two lists being the same length.
+                    // A target is added only when a matching goal exists; otherwise the dummy's own
+                    // position is used, so m_LSGDelMovePos stays as long as m_LSGD_Block, which the
+                    // index lookups in the loop below depend on.
                     if (GameDataManager.PTR.GOALBLOCK[j].BlockID.Equals("0803"))
                     {
                         GO = GameObject.Find("GB_Img" + (j + 1));
@@ -1179,6 +1181,8 @@ public class CBlockDelete
                         break;
                     }
                 }
+                if (m_LSGDelMovePos.Count < m_LSGD_Block.Count)
+                    m_LSGDelMovePos.Add(new Vector3(m_goDummy.transform.localPosition.x, m_goDummy.transform.localPosition.y, m_fDMPZ));
                 BlockManager.PTR.m_BlockInst.DeleteBlockInst(map, new UnityEngine.Vector2(x, y));
                 map[x, y].ResetAllData();
                 m_iSilver_Goal += 1;
@@ -1213,6 +1217,8 @@ public class CBlockDelete
                     }
                 }
 
+                if (m_LSGDelMovePos.Count < m_LSGD_Block.Count)
+                    m_LSGDelMovePos.Add(new Vector3(m_goDummy.transform.localPosition.x, m_goDummy.transform.localPosition.y, m_fDMPZ));
                 BlockManager.PTR.m_BlockInst.DeleteBlockInst(map, new UnityEngine.Vector2(x, y));
                 map[x, y].ResetAllData();
                 m_iGold_Goal += 1;
@@ -1256,6 +1262,8 @@ public class CBlockDelete
                         break;
                     }
                 }
+                if (m_LSGDelMovePos.Count < m_LSGD_Block.Count)
+                    m_LSGDelMovePos.Add(new Vector3(m_goDummy.transform.localPosition.x, m_goDummy.transform.localPosition.y, m_fDMPZ));
                 BlockManager.PTR.m_BlockInst.DeleteBlockInst(map, new UnityEngine.Vector2(x, y));
                 map[x, y].ResetAllData();
                 m_iSilver_Goal += 1;
@@ -1287,6 +1295,8 @@ public class CBlockDelete
                         break;
                     }
                 }
+                if (m_LSGDelMovePos.Count < m_LSGD_Block.Count)
+                    m_LSGDelMovePos.Add(new Vector3(m_goDummy.transform.localPosition.x, m_goDummy.transform.localPosition.y, m_fDMPZ));
                 BlockManager.PTR.m_BlockInst.DeleteBlockInst(map, new UnityEngine.Vector2(x, y));
                 map[x, y].ResetAllData();
                 m_iGold_Goal += 1;
