@@ -693,6 +693,8 @@ public class CBlockEffect
 						m_iPoint = 3;
 						break;
 					}
+					m_Temp[i].Clear();
+					m_Temp[i].Add(m_iPoint);
 
 					switch(i)
 					{
@@ -836,9 +838,8 @@ public class CBlockEffect
 			{
 				for(int j = 0; j < BlockPos[i].Count; j++)
 				{
-					// m_iPoint is the value left by the last full dragon handled in step 0, and it
-					// applies to every dragon's blocks.
-					map[(int)BlockPos[i][j].x,(int)BlockPos[i][j].y].AddPoint(m_iPoint);
+					// m_Temp[i][0] is the point value stored for this dragon in step 0.
+					map[(int)BlockPos[i][j].x,(int)BlockPos[i][j].y].AddPoint(m_Temp[i][0]);
 				}
 
 				if(PlayerManager.PTR.m_DragonGauge[i] == (int)eDragonGauge.dragon_Max)
@@ -1091,9 +1092,8 @@ public class CBlockEffect
 					break;
 				}
 
-				// The unlock check here uses GameDataManager whether or not the player is logged
-				// in.
-				if(GameDataManager.PTR.GetDragonActiveUserLevel(j) <= GameDataManager.PTR.GetPlayerGameLevel())
+				// The unlock check here matches the one used when collecting positions.
+				if(IsFeastDragonActive(j))
 				{
 					for(int i = 0; i < BlockPos[j].Count; i++)
 					{
@@ -1123,7 +1123,7 @@ public class CBlockEffect
 			SoundManager.PTR.PlayOnceSound("dragon_out");
 			for(int j = 0; j < 6; j++)
 			{
-				if(GameDataManager.PTR.GetDragonActiveUserLevel(j) <= GameDataManager.PTR.GetPlayerGameLevel())
+				if(IsFeastDragonActive(j))
 				{
 					for(int i = 0; i < BlockPos[j].Count;i++)
 					{
@@ -1201,7 +1201,7 @@ public class CBlockEffect
 		{
 			for(int j = 0; j < 6; j++)
 			{
-				if(GameDataManager.PTR.GetDragonActiveUserLevel(j) <= GameDataManager.PTR.GetPlayerGameLevel())
+				if(IsFeastDragonActive(j))
 				{
 					for(int i = 0; i < BlockPos[j].Count; i++)
 					{
@@ -1244,6 +1244,13 @@ public class CBlockEffect
 	private void EndFeastMove()
 	{
 		m_iClearFlag--;
+	}
+
+	private bool IsFeastDragonActive(int iDragon)
+	{
+		if(NetworkManager.m_bisLogin)
+			return GameDataManager.PTR.GetDragonActiveUserLevel(iDragon) <= GameDataManager.PTR.GetPlayerGameLevel();
+		return LocalDataManager.PTR.Data.GetNewDragon(iDragon) == DRAGON.ACTIVE;
 	}
 
 
