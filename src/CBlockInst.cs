@@ -197,6 +197,8 @@ public class CBlockInst
 						m_goBlock = GameUtils.CreateInst("effect/Ani_Prefab/Obs_Barrel");
 						m_goBlock.transform.parent = m_goParent.transform;					
 						break;
+					default:
+						goto WrapCheck;
 					}
 					m_goBlock.transform.localScale = Vector3.one;
 					m_goBlock.transform.localRotation = Quaternion.identity;
@@ -381,6 +383,7 @@ public class CBlockInst
 					}
 				}
 				
+				WrapCheck:
 				// 래핑 블록 처리가 필요하다.
 				if(map[i, j].m_WrapBlock.code != "-1"
 				   && null == map[i, j].m_WrapBlock.m_goPrefab)
@@ -511,6 +514,8 @@ public class CBlockInst
 						m_goBlock = GameUtils.CreateInst("effect/Ani_Prefab/Obs_Barrel");
 						m_goBlock.transform.parent = m_goParent.transform;					
 						break;
+					default:
+						goto WrapCheck;
 					}
 					m_goBlock.transform.parent = m_goParent.transform;
 					m_goBlock.transform.localScale = Vector3.one;
@@ -709,6 +714,7 @@ public class CBlockInst
 					}
 				}
 				
+				WrapCheck:
 				if(null == map[i, j].m_WrapBlock.m_goPrefab 
 				    && false == map[i, j].m_WrapBlock.code.Equals("-1"))
 				{
