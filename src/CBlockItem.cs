@@ -597,11 +597,10 @@ public class CBlockItem
 				y = (int)PocketBlock[i].y;	
 				if(map[x, y].m_vMovePos.Count > 0 && map[x, y].m_goPrefab != null)
 				{
-					Vector3 vDir = Vector3.Normalize(map[x, y].m_vMovePos[0] - map[x, y].m_vBlockPos);
 					// Each tile moves 1200 units per second toward its target and counts as
 					// arrived once it is within 15 units; after that its move list is empty, so it
 					// is not counted again.
-					map[x, y].m_vBlockPos += vDir * Time.deltaTime * 1200.0f;					
+					map[x, y].m_vBlockPos = Vector3.MoveTowards(map[x, y].m_vBlockPos, map[x, y].m_vMovePos[0], Time.deltaTime * 1200.0f);
 					map[x, y].m_goPrefab.transform.localPosition = map[x, y].m_vBlockPos;
 					
 					dist = Vector3.Distance(map[x, y].m_vBlockPos, map[x, y].m_vMovePos[0]);
@@ -679,7 +678,7 @@ public class CBlockItem
 				m_bBlockChg = false;
 				m_fTime2 = 0.0f;
 				CleanBlock.Clear();
-				_return = true;
+				return true;
 			}
 			else if(CleanBlock.Count > 0 && BlockManager.PTR.m_bItemNetwork == false)
 			{
