@@ -947,8 +947,8 @@ public class CBlockObstacle
                             {
                                 continue;
                             }
-                            // The net test looks at the tank's own cell and not at cell j.
-                            if (!map[tX, tY].m_WrapBlock.code.Equals("0701"))           // 그물 없을 때
+                            // The net test looks at cell j.
+                            if (!map[j, tY].m_WrapBlock.code.Equals("0701"))           // 그물 없을 때
                             {
                                 if (map[j, tY].code.Contains("010") && GameDataManager.PTR.CLEARID.Contains(map[j, tY].code))
                                 {
