@@ -55,6 +55,8 @@ public class CWrap_Block{
 			m_vMovePos.Clear() ;
 
 		m_Ani = null ;
+		m_SpriteAni = null ;
+		m_Sprite = null ;
 
 		// Sentinel for unset data; a reader sees "-1" until SetWrapBlockData runs.
 		bid = "-1" ;
@@ -137,6 +139,8 @@ public class CWrap_Block{
 			copy.m_vMovePos.Add(m_vMovePos[i]) ;
 
 		copy.m_Ani = m_Ani ;
+		copy.m_SpriteAni = m_SpriteAni ;
+		copy.m_Sprite = m_Sprite ;
 
 		//BlockData에 준 값을 무조건 넣기 CBlock이 블록에서 분리된다면 이정도의 정보 --- 서버용
 		copy.bid = bid ;
