@@ -4,16 +4,21 @@ public class Effect_Event : MonoBehaviour {
 
 	public SmoothMoves.BoneAnimation Eff_Ani ;
 
+	private bool m_Registered = false ;
+
 	/// <summary>
-	/// Registers on every enable, so a pooled effect that is enabled again registers the handler
-	/// again.
+	/// Registers the handler once, so a pooled effect that is enabled again keeps a single
+	/// registration.
 	/// </summary>
 	void OnEnable()
 	{
 		Eff_Ani = GetComponent<SmoothMoves.BoneAnimation>() ;
 		
-		if(null != Eff_Ani)
+		if(null != Eff_Ani && !m_Registered)
+		{
 			Eff_Ani.RegisterUserTriggerDelegate(EndAnimation) ;
+			m_Registered = true ;
+		}
 	}
 
 	public void EndAnimation(SmoothMoves.UserTriggerEvent Event)

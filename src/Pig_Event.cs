@@ -6,7 +6,7 @@ public class Pig_Event : MonoBehaviour {
 	private Animation m_Ani ;
 
 	/// <summary>
-	/// Registers on every enable, as Effect_Event does.
+	/// Registers on every enable; the pig is made once and never enabled again.
 	/// </summary>
 	void OnEnable()
 	{
