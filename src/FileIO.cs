@@ -45,7 +45,7 @@ public class FileIO
 	/// <returns>로컬에 저장된 파일의 Stream형식으로 반환</returns>
 	///
 	public static Stream ReadDataFileStream(string FileName){
-		string fPath = FileIO.GetFilePath("GameData.dat");
+		string fPath = FileIO.GetFilePath(FileName);
 		if(File.Exists(fPath)){
 			FileStream fs = new FileStream(fPath, FileMode.Open, FileAccess.Read);
 			return fs;
@@ -70,6 +70,8 @@ public class FileIO
 			StreamReader reader = new StreamReader(fs);
 			string str = null;
 			str = reader.ReadToEnd();
+			reader.Close();
+			fs.Close();
 			return str;
 		}else{
 			return null;
