@@ -378,12 +378,15 @@ public class LocalData
 		string strstarScore= string.Empty;
 		string encryptScore = string.Empty;
 		
-		// Same rule as SetScore: a 0 appends, so index should equal the count. A higher value
-		// replaces the stored one.
+		// A 0 fills the existing entry, or appends when there is none, so index should equal the
+		// count then. A higher value replaces the stored one.
 		int prevScore =GetStarPoint(index);
 		if( prevScore == 0 )
 		{
-			m_Star_Point.Add(AESPlayerPrefs.EncryptString(m_starPoint.ToString()));
+			if(m_Star_Point.Count > index)
+				m_Star_Point[index] = AESPlayerPrefs.EncryptString(m_starPoint.ToString());
+			else
+				m_Star_Point.Add(AESPlayerPrefs.EncryptString(m_starPoint.ToString()));
 		}
 		else if( prevScore < m_starPoint)
 		{
