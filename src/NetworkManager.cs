@@ -243,7 +243,7 @@ public class NetworkManager : MonoBehaviour {
 				PopupManager.PTR.ShowConnectLostPopup();
 				yield break;
 			}
-			yield return www;
+			yield return null;
 		}
 		
 		// A non-empty error string counts as a failure. In that case the response is neither
