@@ -252,6 +252,7 @@ public class NormalBlock : CBlock
 		case AniType.SP_ANI:
 			if (null != m_SprAni)
 			{
+				m_SAniName = name;
 				m_SprAni.Play(name);
 			}
 			else
@@ -263,7 +264,7 @@ public class NormalBlock : CBlock
 
 	/// <summary>
 	/// An Animation component takes priority over the sprite animator when both are cached. The
-	/// sprite check uses m_SAniName, which nothing shown sets beyond the empty string.
+	/// sprite check uses m_SAniName, the clip name last passed to PlayAnimation.
 	/// </summary>
 	public bool IsPlaying()
 	{
