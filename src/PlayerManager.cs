@@ -489,10 +489,10 @@ public class PlayerManager : MonoBehaviour {
 					// Seconds elapsed since the stored login-time stamp; a stamp that fails to
 					// parse leaves m_Prev_Time at DateTime.MinValue, so the span becomes very
 					// large.
-					m_iPass_Sec = System.Convert.ToInt32(m_Pass_Time.TotalSeconds);
+					m_iPass_Sec = System.Convert.ToInt32(System.Math.Min(m_Pass_Time.TotalSeconds, int.MaxValue));
 					
 					//하트 풀채울 때까지 걸리는 시간보다 오래 종료되어 있었다면 하트를 최대로 셋팅
-					if(m_iPass_Sec > AESPlayerPrefs.GetInt("RemainTime"))
+					if(m_iPass_Sec > AESPlayerPrefs.GetInt("RemainTime") + (iLifeMax - iPrevLife - 1) * 900)
 					{
 						AESPlayerPrefs.SetInt("Player_Life", iLifeMax);
 					}
@@ -540,7 +540,7 @@ public class PlayerManager : MonoBehaviour {
 				
 				m_Pass_Time = m_Curr_Time - m_Prev_Time;
 				
-				m_iPass_Sec = System.Convert.ToInt32(m_Pass_Time.TotalSeconds);
+				m_iPass_Sec = System.Convert.ToInt32(System.Math.Min(m_Pass_Time.TotalSeconds, int.MaxValue));
 				
 				LocalDataManager.PTR.Data.SetLifeItemLeftTimeValue(1, m_iPass_Sec);
 			}
@@ -565,10 +565,10 @@ public class PlayerManager : MonoBehaviour {
 					
 					m_Pass_Time = m_Curr_Time - m_Prev_Time;
 					
-					m_iPass_Sec = System.Convert.ToInt32(m_Pass_Time.TotalSeconds);
+					m_iPass_Sec = System.Convert.ToInt32(System.Math.Min(m_Pass_Time.TotalSeconds, int.MaxValue));
 					
 					//하트 풀채울 때까지 걸리는 시간보다 오래 종료되어 있었다면 remain을 0으로 셋팅
-					if(m_iPass_Sec > LocalDataManager.PTR.Data.GetRemainTime())
+					if(m_iPass_Sec > LocalDataManager.PTR.Data.GetRemainTime() + (iLifeMax - iPrevLife - 1) * 900)
 					{
 						LocalDataManager.PTR.Data.SetLifeCount(iLifeMax);
 						
@@ -651,6 +651,8 @@ public class PlayerManager : MonoBehaviour {
 			
 			if(m_iRemain_Time == 0)
 			{
+				m_iPLUType = 2;
+
 				AESPlayerPrefs.SetInt("Player_Life", GameDataManager.PTR.GetPlayerMaxLife());
 				
 				AESPlayerPrefs.SetInt("RemainTime", 0);
@@ -707,6 +709,8 @@ public class PlayerManager : MonoBehaviour {
 			
 			if(LocalDataManager.PTR.Data.GetLifeItemLeftTime(1) == 0)
 			{
+				m_iPLUType = 2;
+
 				LocalDataManager.PTR.Data.SetLifeCount(LocalDataManager.PTR.Data.GetMaxLife());
 				
 				LocalDataManager.PTR.Data.SetRemainTime(0);
