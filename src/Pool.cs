@@ -102,5 +102,6 @@ public class Pool : MonoBehaviour
 			GameObject.Destroy(Temp);
 		}
 		m_Pool.Clear();
+		m_iCount = 0;
 	}
 }
