@@ -687,9 +687,8 @@ public partial class PopupManager : MonoBehaviour {
 					
 						sTime = AESPlayerPrefs.GetString("Player_Key_NoLogin_Time");
 			
-						// If parsing fails, m_Date1 becomes DateTime.MinValue. The span is then
-						// huge, and Convert.ToInt32 throws OverflowException.
-						DateTime.TryParse(sTime, out m_Date1);
+						// If parsing fails, m_Date1 is set to now, so no time counts as passed.
+						if(!DateTime.TryParse(sTime, out m_Date1)) m_Date1 = DateTime.Now;
 						m_Date2 = DateTime.Now;
 			
 						m_TSpan = m_Date2 - m_Date1;
@@ -753,7 +752,7 @@ public partial class PopupManager : MonoBehaviour {
 										
 						sTime = AESPlayerPrefs.GetString("Player_Key_NoLogin_Time");
 			
-						DateTime.TryParse(sTime, out m_Date1);
+						if(!DateTime.TryParse(sTime, out m_Date1)) m_Date1 = DateTime.Now;
 						m_Date2 = DateTime.Now;
 			
 						m_TSpan = m_Date2 - m_Date1;
