@@ -722,7 +722,7 @@ public partial class PopupManager : MonoBehaviour
 				GameDataManager.PTR.SetPlayerDailyBounsData(xmlData);
 			}
 		}
-		else {
+		else if(LocalDataManager.PTR.Data.GetDailyBounsFree()) {
 			LocalDataManager.PTR.Data.SetDailyBounsFree(false);
 			// Offline, the next free spin unlocks after 82800 seconds, which is 23 hours.
 			LocalDataManager.PTR.Data.SetDailyBoundTime(82800);
@@ -956,11 +956,11 @@ public partial class PopupManager : MonoBehaviour
 		System.DateTime savedate;
 		// The time since the offline life timestamp was saved is taken off the cooldown. If the
 		// saved string does not parse, savedate stays at DateTime's minimum value, the elapsed
-		// time is huge, and Convert.ToInt32 can overflow.
+		// time is huge, and it is capped at int.MaxValue before conversion.
 		System.DateTime.TryParse(AESPlayerPrefs.GetString("Player_Life_NoLogin_Time"), out savedate);
         System.DateTime loaddate = System.DateTime.Now;
         System.TimeSpan diff = loaddate - savedate;
-        int elapsedSecond = System.Convert.ToInt32(diff.TotalSeconds);
+        int elapsedSecond = System.Convert.ToInt32(System.Math.Min(diff.TotalSeconds, (double)int.MaxValue));
 		// If the cooldown ran out while the game was closed, the free spin comes back and the
 		// timer is cleared.
 		if(LocalDataManager.PTR.Data.GetDailyBounsTime() - elapsedSecond <= 0) {
