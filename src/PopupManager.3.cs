@@ -208,7 +208,7 @@ public partial class PopupManager : MonoBehaviour
           // example, stored 1 and earned 3 gives 2. Every local reward below is scaled by this
           // number, so replaying a level without beating the old star count adds no item rewards.
           int num5 = iStarPoint - LocalDataManager.PTR.Data.GetStarPoint(iClickLevel1);
-          if (GameDataManager.PTR.GetGameRewardType(iClickLevel1) == 1)
+          if (GameDataManager.PTR.GetGameRewardType(iClickLevel1) == 1 && num5 > 0)
           {
             // Coin reward is the star gain times the per-level value. For example, 2 new stars ×
             // 50 gives 100 coins.
