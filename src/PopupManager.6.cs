@@ -51,12 +51,14 @@ public partial class PopupManager : MonoBehaviour {
 			}else{
 
 				// At 30 or more invitees, random indexes are drawn until 30 distinct UIDs are
-				// held. The loop only ends once the invite list yields 30 different UIDs.
+				// held. The loop also ends once every index has been drawn at least once.
 				int Temp_Value = 0;
+				HashSet<int> drawn = new HashSet<int>();
 			
-				while(m_dGLMsg.Count < 30)
+				while(m_dGLMsg.Count < 30 && drawn.Count < GameDataManager.PTR.GetInviteFriendCount())
 				{
 					Temp_Value = Random.Range(0,GameDataManager.PTR.GetInviteFriendCount());
+					drawn.Add(Temp_Value);
 					if(!m_dGLMsg.ContainsKey(GameDataManager.PTR.GetInviteUID(Temp_Value)))
 					{
 						m_dGLMsg.Add(GameDataManager.PTR.GetInviteUID(Temp_Value),
@@ -520,16 +522,20 @@ public partial class PopupManager : MonoBehaviour {
 		
 		// Builds the server payload as "uid,box" pairs joined by "|" with no trailing separator.
 		// Two keys give "uidA,boxA|uidB,boxB".
-		for(int i=0; i < m_dKeyMsg.Count; i++)
+		HashSet<string> added = new HashSet<string>();
+		for(int i=0; i < GameDataManager.PTR.GetMessageKeyMsgCount(); i++)
 		{
-				// Values are read by position from GameDataManager, not from m_dKeyMsg. The count
-				// comes from the dictionary, which has fewer entries than the source when UIDs
-				// repeat.
+				// Values are read by position from GameDataManager. Only the first entry of each
+				// UID held in m_dKeyMsg is used, matching the dictionary's contents.
 				Temp2 = GameDataManager.PTR.GetMessageKeySendUID(i);
+			if(!m_dKeyMsg.ContainsKey(Temp2) || !added.Add(Temp2))
+			{
+				continue;
+			}
 			Temp3 = GameDataManager.PTR.GetMessageKeyTargetBox(i);
 			
 			//m_dKeyMsg.count -1 번째가 아니면 "|"를 끝에 붙임
-			if(m_dKeyMsg.Count - 1 == i)
+			if(m_dKeyMsg.Count == added.Count)
 			{
 					Temp1 = Temp1 + Temp2 + "," + Temp3;
 			}else{
@@ -737,9 +743,12 @@ public partial class PopupManager : MonoBehaviour {
 		SoundManager.PTR.PlayOnceSound("click");
 		string Temp = string.Empty;
 		string nextLocation = string.Empty;
-		// Only picks the name used in the post text. Index 0 falls to the default branch.
+		// Only picks the name used in the post text.
 		switch(PlayerManager.PTR.m_iNewDragonIndex)
 		{
+		case 0:
+			Temp = "Peppy";//500뽑은 경우
+			break;
 		case 1:
 			Temp = "Berry";//680뽑은 경우
 			break;	
