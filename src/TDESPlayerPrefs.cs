@@ -125,7 +125,7 @@ public class TDESPlayerPrefs {
 	
 	public static int GetInt(string key)
 	{
-		return Convert.ToInt32(PlayerPrefs.GetString(key));
+		return string.IsNullOrEmpty(PlayerPrefs.GetString(key)) ? 0 : Convert.ToInt32(PlayerPrefs.GetString(key));
 	}
 
 	public static void SetFloat(string key, float Data)
@@ -135,7 +135,7 @@ public class TDESPlayerPrefs {
 
 	public static float GetFloat(string key)
 	{
-		return Convert.ToSingle(PlayerPrefs.GetString(key));
+		return string.IsNullOrEmpty(PlayerPrefs.GetString(key)) ? 0f : Convert.ToSingle(PlayerPrefs.GetString(key));
 	}
 
 	public static void SetString(string key, string Data)
