@@ -33,9 +33,9 @@ public class Test : MonoBehaviour
 
         if (Input.GetKeyUp(KeyCode.Alpha2))
         {
-            // If nothing is subscribed the event is null, and pressing key 2 throws a
-            // NullReferenceException.
-            d_Test();
+            // If nothing is subscribed the event is null, and pressing key 2 does nothing.
+            if (d_Test != null)
+                d_Test();
         }
 	}
 }
