@@ -45,6 +45,7 @@ public class UI_Lobby
 	private int m_iClearMem = 0;
 	private Pool Lobby_Face = null;
 	private GameObject m_goFace = null;
+	private List<GameObject> m_lStageFace = new List<GameObject>();
 	
 	private float m_fDec = 200;
 	private float m_fMoveDist = 0;
@@ -1063,6 +1064,15 @@ public class UI_Lobby
 		bool makeMan = false;
 		Vector3 pv = Vector3.zero;
 		
+		for(int i = 0; i < m_lStageFace.Count; i++)
+		{
+			if(m_lStageFace[i] != null)
+			{
+				Lobby_Face.DeSpawn(m_lStageFace[i]);
+			}
+		}
+		m_lStageFace.Clear();
+		
 		for(int i = 0; i < m_lStage2.Count; i++)
 		{
 			if(m_lStage2[i] == null || m_lStage2[i].name.Contains("Top") || !m_lStage2[i].activeSelf)
@@ -1119,9 +1129,10 @@ public class UI_Lobby
 					if(makeMan)
 					{
 						tr = GameObject.Find("Level" + lv).transform;
-						// Faces come from the "Lobby_Face" pool under the level ball. Nothing in
-						// this class returns them to the pool.
+						// Faces come from the "Lobby_Face" pool under the level ball. They are
+						// returned to the pool at the start of the next refresh.
 						m_goFace = Lobby_Face.Spawn(tr);
+						m_lStageFace.Add(m_goFace);
 						switch(m_dStgFrilv[lv])
 						{
 						case 1:
@@ -1938,9 +1949,9 @@ public class UI_Lobby
 					
 					tempTime = GameDataManager.PTR.GetFriendWaiting(m_lFRank[k]);
 
-					if(tempTime - m_FRankTSpan.Seconds > 0)
+					if(tempTime - (int)m_FRankTSpan.TotalSeconds > 0)
 					{
-						tempTime -= m_FRankTSpan.Seconds;
+						tempTime -= (int)m_FRankTSpan.TotalSeconds;
 					}
 					else
 					{
