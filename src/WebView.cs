@@ -30,6 +30,12 @@ public class WebView : MonoBehaviour
         else
         {
             Debug.Log("UniWebView Load Failed");
+            UIManager.PTR.ShowLoading(false);
+            _webView.OnLoadComplete -= OnLoadComplete;
+            _webView.OnReceivedMessage -= OnReceivedMessage;
+            _webView.OnWebViewShouldClose -= OnWebViewClosed;
+            _webView = null;
+            Destroy(m_goWebView);
         }
     }
 
@@ -99,6 +105,7 @@ public class WebView : MonoBehaviour
         if (_webView != null)
         {
             _webView.Hide();
+            UIManager.PTR.ShowLoading(false);
             _webView.OnLoadComplete -= OnLoadComplete;
             _webView.OnReceivedMessage -= OnReceivedMessage;
             _webView.OnWebViewShouldClose -= OnWebViewClosed;
@@ -150,6 +157,8 @@ public class WebView : MonoBehaviour
                 URL += "\"" + DorteRia_Install[i] + "\"]}";
             }
         }
+        if (DorteRia_Install.Count == 0)
+            URL += "]}";
     }
 
     /// <summary>
