@@ -596,7 +596,7 @@ public class AESPlayerPrefs {
 	/// <returns>저장된 데이터 값</returns>
 	///
 	public static int GetInt(string key){
-		return Convert.ToInt32(PlayerPrefs.GetString(key));
+		return string.IsNullOrEmpty(PlayerPrefs.GetString(key)) ? 0 : Convert.ToInt32(PlayerPrefs.GetString(key));
 	}
 	
 	///
@@ -621,7 +621,7 @@ public class AESPlayerPrefs {
 	/// <returns>저장된 데이터 값</returns>
 	///
 	public static float GetFloat(string key){
-		return Convert.ToSingle(PlayerPrefs.GetString(key));
+		return string.IsNullOrEmpty(PlayerPrefs.GetString(key)) ? 0f : Convert.ToSingle(PlayerPrefs.GetString(key));
 	}
 
 
