@@ -70,6 +70,14 @@ public class LobbyTests
         Assert.True(string.CompareOrdinal(countdown[1], countdown[0]) < 0);
         Assert.Contains("Life_Cnt_Text active (0, 0) text=\"4\"", parts[1]);
         Assert.Matches("Life_Text active \\(0, 0\\) text=\"14:5\\d\"", parts[1]);
+
+        // Away for 16 minutes with 3 of 5 lives: one comes back and the next one's countdown goes on.
+        Host away = new Host();
+        away.Save(5, data => { data.SetLifeCount(3); data.SetRemainTime(900); });
+        System.IO.File.WriteAllText(System.IO.Path.Combine(away.DataPath, "PlayerPrefs.txt"), "Player_Life_NoLogin_Time\t" + System.DateTime.Now.AddMinutes(-16) + "\n");
+        string back = away.Run("wait 3\nclick Start_Play_Btn\nwait 3\nshow Life_Cnt_Text\nshow Life_Text\n");
+        Assert.Contains("Life_Cnt_Text active (0, 0) text=\"4\"", back);
+        Assert.Matches("Life_Text active \\(0, 0\\) text=\"1[34]:\\d\\d\"", back);
     }
 
     [Fact]
