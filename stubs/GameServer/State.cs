@@ -186,11 +186,11 @@ static class Data
 	public static readonly Person[] Friends = { new Person("100000000000101", "Alice", 11, 3), new Person("100000000000102", "Bob", 31, 2) };
 	public static readonly Person[] Invites = { new Person("100000000000201", "Cara", 0, 0), new Person("100000000000202", "Dan", 0, 0) };
 
-	// exchange_credit "coin": package -> jewels, coins (PopupManager.9 BuyCoin_1000/8000/66500)
+	// exchange_credit "coin": package -> jewels, coins (PopupManager.Shops BuyCoin_1000/8000/66500)
 	public static readonly Dictionary<string, int[]> CoinPacks = new Dictionary<string, int[]> { { "1", new[] { 9, 1000 } }, { "2", new[] { 59, 8000 } }, { "3", new[] { 399, 66500 } } };
-	// exchange_credit "life": package -> jewels (PopupManager.9/10 Buy_Life_1, _3, _FullUp, _Max_3, _1DayLimit, _Unlimit)
+	// exchange_credit "life": package -> jewels (PopupManager.Shops/KeyBox Buy_Life_1, _3, _FullUp, _Max_3, _1DayLimit, _Unlimit)
 	public static readonly Dictionary<string, int> LifePacks = new Dictionary<string, int> { { "1", 2 }, { "2", 5 }, { "3", 8 }, { "4", 59 }, { "5", 99 }, { "6", 499 } };
-	// exchange_credit "onetimeitem": 5 more moves for 8 jewels (PopupManager.4 Failed_MoveBuy_Btn)
+	// exchange_credit "onetimeitem": 5 more moves for 8 jewels (PopupManager.DragonsAndResults Failed_MoveBuy_Btn)
 	public static readonly Dictionary<string, int> OneTime = new Dictionary<string, int> { { "7", 8 } };
 	// buy_jewel cid -> jewels bought (InAppManager credit_52 ... credit_1450)
 	public static readonly Dictionary<string, int> JewelPacks = new Dictionary<string, int> { { "1", 52 }, { "2", 110 }, { "3", 235 }, { "4", 360 }, { "5", 625 }, { "6", 1450 } };
@@ -199,7 +199,7 @@ static class Data
 	public static readonly int[] StartItems = { 8, 9, 11 };
 	public static readonly Dictionary<string, int> CoinItems = new Dictionary<string, int> { { "2", 10 } };
 
-	// Wheels in the logged-in numbering (PopupManager.11 EndRoulette/SpinUpdate), weights out of 10000.
+	// Wheels in the logged-in numbering (PopupManager.OptionsAndRoulette EndRoulette/SpinUpdate), weights out of 10000.
 	public static readonly Prize[] FreeWheel =
 	{
 		new Prize("coin", 0, 100, 1950), new Prize("life", 0, 1, 2500), new Prize("coin", 0, 200, 2000), new Prize("coin", 0, 300, 1250),
