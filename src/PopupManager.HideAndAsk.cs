@@ -162,7 +162,7 @@ public partial class PopupManager : MonoBehaviour
   }
 
   // Star type code to table entry. It starts null; Hide_CallBack fills it on first use.
-  private static Dictionary<string, int> ko;
+  private static Dictionary<string, int> starTypeEntries;
 
   private void Hide_CallBack(TweenEvent te)
   {
@@ -199,67 +199,67 @@ public partial class PopupManager : MonoBehaviour
           }
           // Local data is indexed from zero, while m_iClickLevel starts at one. Clicking level 5
           // reads and writes index 4. The login path passes m_iClickLevel through unchanged.
-          int iClickLevel1 = PlayerManager.PTR.m_iClickLevel - 1;
-          int num1 = 0;
+          int levelIndex = PlayerManager.PTR.m_iClickLevel - 1;
+          int coinReward = 0;
           int iStarPoint = PlayerManager.PTR.m_iStarPoint;
           int iPlayerScore = PlayerManager.PTR.m_iPlayerScore;
-          this.m_irw_Point = LocalDataManager.PTR.Data.GetStarPoint(iClickLevel1);
+          this.m_irw_Point = LocalDataManager.PTR.Data.GetStarPoint(levelIndex);
           // Counts only the stars gained beyond the best already stored for this level. For
           // example, stored 1 and earned 3 gives 2. Every local reward below is scaled by this
           // number, so replaying a level without beating the old star count adds no item rewards.
-          int num5 = iStarPoint - LocalDataManager.PTR.Data.GetStarPoint(iClickLevel1);
-          if (GameDataManager.PTR.GetGameRewardType(iClickLevel1) == 1 && num5 > 0)
+          int starGain = iStarPoint - LocalDataManager.PTR.Data.GetStarPoint(levelIndex);
+          if (GameDataManager.PTR.GetGameRewardType(levelIndex) == 1 && starGain > 0)
           {
             // Coin reward is the star gain times the per-level value. For example, 2 new stars ×
             // 50 gives 100 coins.
-            num1 = num5 * GameDataManager.PTR.GetGameRewardValue(iClickLevel1);
-            LocalDataManager.PTR.Data.SetCoinValue(num1);
+            coinReward = starGain * GameDataManager.PTR.GetGameRewardValue(levelIndex);
+            LocalDataManager.PTR.Data.SetCoinValue(coinReward);
           }
-          else if (GameDataManager.PTR.GetGameRewardType(iClickLevel1) == 2 && num5 > 0)
+          else if (GameDataManager.PTR.GetGameRewardType(levelIndex) == 2 && starGain > 0)
           {
-            int gameRewardId = GameDataManager.PTR.GetGameRewardID(iClickLevel1);
-            int num6 = GameDataManager.PTR.GetGameRewardValue(iClickLevel1);
+            int gameRewardId = GameDataManager.PTR.GetGameRewardID(levelIndex);
+            int rewardValue = GameDataManager.PTR.GetGameRewardValue(levelIndex);
             // Reward_Value is stored before the switch so the amount can be read even for reward
             // id 1, which adds no item here.
-            this.Reward_Value = num6 * num5;
+            this.Reward_Value = rewardValue * starGain;
             switch (gameRewardId)
             {
               case 1:
                 break;
               case 2:
-                LocalDataManager.PTR.Data.SetitemCntValue(1, num6 * num5);
+                LocalDataManager.PTR.Data.SetitemCntValue(1, rewardValue * starGain);
                 break;
               case 3:
-                LocalDataManager.PTR.Data.SetitemCntValue(2, num6 * num5);
+                LocalDataManager.PTR.Data.SetitemCntValue(2, rewardValue * starGain);
                 break;
               case 4:
-                LocalDataManager.PTR.Data.SetitemCntValue(3, num6 * num5);
+                LocalDataManager.PTR.Data.SetitemCntValue(3, rewardValue * starGain);
                 break;
               case 5:
-                LocalDataManager.PTR.Data.SetitemCntValue(4, num6 * num5);
+                LocalDataManager.PTR.Data.SetitemCntValue(4, rewardValue * starGain);
                 break;
               case 6:
-                LocalDataManager.PTR.Data.SetitemCntValue(5, num6 * num5);
+                LocalDataManager.PTR.Data.SetitemCntValue(5, rewardValue * starGain);
                 break;
               case 12:
-                LocalDataManager.PTR.Data.SetitemCntValue(6, num6 * num5);
+                LocalDataManager.PTR.Data.SetitemCntValue(6, rewardValue * starGain);
                 break;
             }
           }
-          LocalDataManager.PTR.Data.SetScore(iClickLevel1, iPlayerScore);
-          LocalDataManager.PTR.Data.SetStarPoint(iClickLevel1, iStarPoint);
+          LocalDataManager.PTR.Data.SetScore(levelIndex, iPlayerScore);
+          LocalDataManager.PTR.Data.SetStarPoint(levelIndex, iStarPoint);
           // The stored level rises only when the cleared level is the highest one reached.
           // Replaying an earlier level leaves progress unchanged.
-          if (iClickLevel1 + 1 == LocalDataManager.PTR.Data.GetLevel())
+          if (levelIndex + 1 == LocalDataManager.PTR.Data.GetLevel())
             LocalDataManager.PTR.Data.SetLevel_Up();
           string sStarType = PlayerManager.PTR.m_sStarType;
-          int num7;
+          int starTypeEntry;
           if (sStarType != null)
           {
             // The lookup table is built once on first use and shared by every later call.
-            if (PopupManager.ko == null)
+            if (PopupManager.starTypeEntries == null)
             {
-              PopupManager.ko = new Dictionary<string, int>(6)
+              PopupManager.starTypeEntries = new Dictionary<string, int>(6)
               {
                 {
                   "0101",
@@ -287,40 +287,40 @@ public partial class PopupManager : MonoBehaviour
                 }
               };
             }
-            if (PopupManager.ko.TryGetValue(sStarType, out num7))
+            if (PopupManager.starTypeEntries.TryGetValue(sStarType, out starTypeEntry))
             {
               // The cases do not map in order. Table entries 3, 4 and 5 update slots 4, 5 and 3.
               // Each case adds the star gain to that slot, then reads back the dragon level after
               // SetDragonLevelUp.
-              switch (num7)
+              switch (starTypeEntry)
               {
                 case 0:
-                  LocalDataManager.PTR.Data.SetStarTypeInc(0, num5);
+                  LocalDataManager.PTR.Data.SetStarTypeInc(0, starGain);
                   LocalDataManager.PTR.Data.SetDragonLevelUp(0);
                   PlayerManager.PTR.m_iCurrDraLv = LocalDataManager.PTR.Data.GetDragonLevel(0);
                   break;
                 case 1:
-                  LocalDataManager.PTR.Data.SetStarTypeInc(1, num5);
+                  LocalDataManager.PTR.Data.SetStarTypeInc(1, starGain);
                   LocalDataManager.PTR.Data.SetDragonLevelUp(1);
                   PlayerManager.PTR.m_iCurrDraLv = LocalDataManager.PTR.Data.GetDragonLevel(1);
                   break;
                 case 2:
-                  LocalDataManager.PTR.Data.SetStarTypeInc(2, num5);
+                  LocalDataManager.PTR.Data.SetStarTypeInc(2, starGain);
                   LocalDataManager.PTR.Data.SetDragonLevelUp(2);
                   PlayerManager.PTR.m_iCurrDraLv = LocalDataManager.PTR.Data.GetDragonLevel(2);
                   break;
                 case 3:
-                  LocalDataManager.PTR.Data.SetStarTypeInc(4, num5);
+                  LocalDataManager.PTR.Data.SetStarTypeInc(4, starGain);
                   LocalDataManager.PTR.Data.SetDragonLevelUp(4);
                   PlayerManager.PTR.m_iCurrDraLv = LocalDataManager.PTR.Data.GetDragonLevel(4);
                   break;
                 case 4:
-                  LocalDataManager.PTR.Data.SetStarTypeInc(5, num5);
+                  LocalDataManager.PTR.Data.SetStarTypeInc(5, starGain);
                   LocalDataManager.PTR.Data.SetDragonLevelUp(5);
                   PlayerManager.PTR.m_iCurrDraLv = LocalDataManager.PTR.Data.GetDragonLevel(5);
                   break;
                 case 5:
-                  LocalDataManager.PTR.Data.SetStarTypeInc(3, num5);
+                  LocalDataManager.PTR.Data.SetStarTypeInc(3, starGain);
                   LocalDataManager.PTR.Data.SetDragonLevelUp(3);
                   PlayerManager.PTR.m_iCurrDraLv = LocalDataManager.PTR.Data.GetDragonLevel(3);
                   break;

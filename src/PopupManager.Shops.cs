@@ -9,39 +9,39 @@ public partial class PopupManager : MonoBehaviour
 	/// </summary>
 	public void Failed_SetData()
 	{
-		int num = 0;
-		Vector3 vector = Vector3.zero;
-		float num2 = 100f;
+		int goalCount = 0;
+		Vector3 startPos = Vector3.zero;
+		float spacing = 100f;
 		// A goal count above four leaves the offset at zero, and only the first four goals are
 		// shown, since the loop stops at four slots.
-		num = GameDataManager.PTR.GOALBLOCK.Count;
-		if (num == 1)
+		goalCount = GameDataManager.PTR.GOALBLOCK.Count;
+		if (goalCount == 1)
 		{
-			vector = new Vector3(0f, 0f, 0f);
+			startPos = new Vector3(0f, 0f, 0f);
 		}
-		else if (num == 2)
+		else if (goalCount == 2)
 		{
 			// The start offset is -50 for each goal past the first, so the row stays centred on
 			// zero. With a 100 spacing, three goals sit at -100, 0 and 100.
-			vector = new Vector3(-50f, 0f, 0f);
+			startPos = new Vector3(-50f, 0f, 0f);
 		}
-		else if (num == 3)
+		else if (goalCount == 3)
 		{
-			vector = new Vector3(-100f, 0f, 0f);
+			startPos = new Vector3(-100f, 0f, 0f);
 		}
-		else if (num == 4)
+		else if (goalCount == 4)
 		{
-			vector = new Vector3(-150f, 0f, 0f);
+			startPos = new Vector3(-150f, 0f, 0f);
 		}
 		this.m_SF_Level_Label.text = "Level " + PlayerManager.PTR.m_iClickLevel;
 		for (int i = 0; i < 4; i++)
 		{
-			if (num > i)
+			if (goalCount > i)
 			{
 				this.m_SF_Object[i].SetActive(true);
 				// Slot i sits at the start offset plus 100 times i. For two goals that gives -50
 				// and 50.
-				this.m_SF_Object[i].transform.localPosition = vector + new Vector3(num2 * (float)i, 0f, 0f);
+				this.m_SF_Object[i].transform.localPosition = startPos + new Vector3(spacing * i, 0f, 0f);
 				// Any block ID containing "700" is counted as a single yes-or-no goal and shown as
 				// "1/1" or "0/1" rather than its raw counts.
 				if (GameDataManager.PTR.GOALBLOCK[i].BlockID.Contains("700"))
