@@ -13,24 +13,24 @@ public partial class PopupManager : MonoBehaviour
     // The open-popup counter is never allowed to drop below zero.
     if (this.m_iPopup_Cnt > 0)
       --this.m_iPopup_Cnt;
-    Vector3 vector3 = Vector3.zero;
+    Vector3 hidePos = Vector3.zero;
     this.m_bisPopMove = true;
     switch (dir)
     {
       case Popup_SP.LEFT:
-        vector3 = this.m_vStartPosLeft;
+        hidePos = this.m_vStartPosLeft;
         break;
       case Popup_SP.RIGHT:
-        vector3 = this.m_vStartPosRight;
+        hidePos = this.m_vStartPosRight;
         break;
       case Popup_SP.UP:
-        vector3 = this.m_vStartPosUp;
+        hidePos = this.m_vStartPosUp;
         break;
       case Popup_SP.DOWN:
-        vector3 = this.m_vStartPosDown;
+        hidePos = this.m_vStartPosDown;
         break;
       default:
-        vector3 = Vector3.zero;
+        hidePos = Vector3.zero;
         break;
     }
     // With NONE, no tween runs, so Hide_CallBack is never called. The cleanup it would do, such as
@@ -40,14 +40,14 @@ public partial class PopupManager : MonoBehaviour
       // Popup_Dragon_Info eases out along a circular curve. All other popups use the
       // back-overshoot ease. Both take 0.4 s and pass the popup name on to Hide_CallBack.
       if (name.Equals("Popup_Dragon_Info"))
-        HOTween.To((object) this.PopupList[name].transform, 0.4f, new TweenParms().Prop("localPosition", (object) vector3).Ease(EaseType.EaseInCirc).OnComplete(new TweenDelegate.TweenCallbackWParms(this.Hide_CallBack), new object[1]
+        HOTween.To(this.PopupList[name].transform, 0.4f, new TweenParms().Prop("localPosition", hidePos).Ease(EaseType.EaseInCirc).OnComplete(new TweenDelegate.TweenCallbackWParms(this.Hide_CallBack), new object[1]
         {
-          (object) name
+          name
         }));
       else
-        HOTween.To((object) this.PopupList[name].transform, 0.4f, new TweenParms().Prop("localPosition", (object) vector3).Ease(EaseType.EaseInBack).OnComplete(new TweenDelegate.TweenCallbackWParms(this.Hide_CallBack), new object[1]
+        HOTween.To(this.PopupList[name].transform, 0.4f, new TweenParms().Prop("localPosition", hidePos).Ease(EaseType.EaseInBack).OnComplete(new TweenDelegate.TweenCallbackWParms(this.Hide_CallBack), new object[1]
         {
-          (object) name
+          name
         }));
     }
     else
@@ -64,14 +64,14 @@ public partial class PopupManager : MonoBehaviour
         }
         else
         {
-          Debug.Log((object) ("PopupList : " + (object) this.PopupList.Count));
-          Debug.Log((object) ("m_ActivePopup : " + (object) this.m_ActivePopup.Count));
+          Debug.Log("PopupList : " + this.PopupList.Count);
+          Debug.Log("m_ActivePopup : " + this.m_ActivePopup.Count);
         }
       }
       else
       {
-        Debug.Log((object) ("PopupList : " + (object) this.PopupList.Count));
-        Debug.Log((object) ("m_ActivePopup : " + (object) this.m_ActivePopup.Count));
+        Debug.Log("PopupList : " + this.PopupList.Count);
+        Debug.Log("m_ActivePopup : " + this.m_ActivePopup.Count);
       }
       if (name.Equals("Popup_Play"))
       {
@@ -389,7 +389,7 @@ public partial class PopupManager : MonoBehaviour
           }
           if (NetworkManager.m_bisLogin)
           {
-            if (AESPlayerPrefs.GetInt("Player_Tuto_Ingame_" + (object) 13) == 0)
+            if (AESPlayerPrefs.GetInt("Player_Tuto_Ingame_" + 13) == 0)
               BlockManager.PTR.m_BlockObs.BehaviorPig(BlockManager.PTR.Map_Data, BlockManager.PTR.Map_Cover);
           }
           else if (LocalDataManager.PTR.Data.GetInGameTutorial(13))
@@ -610,7 +610,7 @@ public partial class PopupManager : MonoBehaviour
     {
       this.m_Inst_Ask_Btn = UnityEngine.Object.Instantiate((UnityEngine.Object) this.m_Res_Invite_Btn, Vector3.zero, Quaternion.identity) as GameObject;
       this.m_Inst_Ask_Btn.transform.parent = this.m_go_HAFriendBoard.transform;
-      this.m_Inst_Ask_Btn.transform.name = "Inv_" + (object) askHeartCnt;
+      this.m_Inst_Ask_Btn.transform.name = "Inv_" + askHeartCnt;
       this.m_IFName = this.m_Inst_Ask_Btn.transform.FindChild("I_FName").GetComponent<tk2dTextMesh>();
       this.m_IFName.text = this.AskHeart_Name[askHeartCnt];
       this.m_UIIE = this.m_Inst_Ask_Btn.GetComponent<UI_Invite_Event>();
@@ -620,14 +620,14 @@ public partial class PopupManager : MonoBehaviour
       // to the right, with a new row every two entries 70 units lower. Index 5 lands at x 230, y
       // -140.
       if (askHeartCnt % 2 == 0)
-        this.m_Inst_Ask_Btn.transform.localPosition = this.AskHeart_Pos + new Vector3(0.0f, (float) (-(askHeartCnt / 2) * 70), 0.0f);
+        this.m_Inst_Ask_Btn.transform.localPosition = this.AskHeart_Pos + new Vector3(0.0f, -(askHeartCnt / 2) * 70, 0.0f);
       else
-        this.m_Inst_Ask_Btn.transform.localPosition = this.AskHeart_Pos + new Vector3(230f, (float) (-(askHeartCnt / 2) * 70), 0.0f);
+        this.m_Inst_Ask_Btn.transform.localPosition = this.AskHeart_Pos + new Vector3(230f, -(askHeartCnt / 2) * 70, 0.0f);
       this.m_goAskHeartInst.Add(this.m_Inst_Ask_Btn);
     }
     // Scroll length is the number of rows plus one, times 72. For 50 friends, (25 + 1) × 72 =
     // 1872.
-    this.m_HA_SA.ContentLength = (float) ((this.Max_AskHeart_Cnt / 2 + 1) * 72);
+    this.m_HA_SA.ContentLength = (this.Max_AskHeart_Cnt / 2 + 1) * 72;
   }
 
   public void CheckAskHeart_Last()
@@ -653,20 +653,20 @@ public partial class PopupManager : MonoBehaviour
     {
       this.m_Inst_Ask_Btn = UnityEngine.Object.Instantiate((UnityEngine.Object) this.m_Res_Invite_Btn, Vector3.zero, Quaternion.identity) as GameObject;
       this.m_Inst_Ask_Btn.transform.parent = this.m_go_HAFriendBoard.transform;
-      this.m_Inst_Ask_Btn.transform.name = "Inv_" + (object) askHeartCnt;
+      this.m_Inst_Ask_Btn.transform.name = "Inv_" + askHeartCnt;
       this.m_IFName = this.m_Inst_Ask_Btn.transform.FindChild("I_FName").GetComponent<tk2dTextMesh>();
       this.m_IFName.text = this.AskHeart_Name[askHeartCnt];
       this.m_UIIE = this.m_Inst_Ask_Btn.GetComponent<UI_Invite_Event>();
       this.m_UIIE.UID = this.AskHeart_UID[askHeartCnt];
       NetworkManager.PTR.m_NotGameFriendList.Add(this.AskHeart_UID[askHeartCnt]);
       if (askHeartCnt % 2 == 0)
-        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(0.0f, (float) (-(askHeartCnt / 2) * 70), 0.0f);
+        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(0.0f, -(askHeartCnt / 2) * 70, 0.0f);
       else
-        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(230f, (float) (-(askHeartCnt / 2) * 70), 0.0f);
+        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(230f, -(askHeartCnt / 2) * 70, 0.0f);
       this.m_goAskHeartInst.Add(this.m_Inst_Ask_Btn);
     }
     // Scroll length is recomputed from the new upper bound with the same rows-plus-one × 72 rule.
-    this.m_HA_SA.ContentLength = (float) ((this.Max_AskHeart_Cnt / 2 + 1) * 72);
+    this.m_HA_SA.ContentLength = (this.Max_AskHeart_Cnt / 2 + 1) * 72;
   }
 
   public void ShowKeyAskPopup()
@@ -678,9 +678,9 @@ public partial class PopupManager : MonoBehaviour
     // The screen view is logged with the stage number, under separate names for logged-in and
     // non-logged-in players.
     if (NetworkManager.m_bisLogin)
-      Main.PTR.GA3.LogScreen(new AppViewHitBuilder().SetScreenName("Login_KeyBox_AskFriend_Stage_" + (object) currStage));
+      Main.PTR.GA3.LogScreen(new AppViewHitBuilder().SetScreenName("Login_KeyBox_AskFriend_Stage_" + currStage));
     else
-      Main.PTR.GA3.LogScreen(new AppViewHitBuilder().SetScreenName("Non_Login_KeyBox_AskFriend_Stage_" + (object) currStage));
+      Main.PTR.GA3.LogScreen(new AppViewHitBuilder().SetScreenName("Non_Login_KeyBox_AskFriend_Stage_" + currStage));
     SoundManager.PTR.PlayOnceSound("click");
     this.Show_Popup("Popup_AskKeyFriend", Popup_SP.LEFT, false);
     this.SetKeyAskData();
@@ -739,7 +739,7 @@ public partial class PopupManager : MonoBehaviour
     {
       this.m_Inst_Ask_Btn = UnityEngine.Object.Instantiate((UnityEngine.Object) this.m_Res_Invite_Btn, Vector3.zero, Quaternion.identity) as GameObject;
       this.m_Inst_Ask_Btn.transform.parent = this.m_go_KAFriendBoard.transform;
-      this.m_Inst_Ask_Btn.transform.name = "Inv_" + (object) askKeyCnt;
+      this.m_Inst_Ask_Btn.transform.name = "Inv_" + askKeyCnt;
       this.m_IFName = this.m_Inst_Ask_Btn.transform.FindChild("I_FName").GetComponent<tk2dTextMesh>();
       this.m_IFName.text = this.AskKey_Name[askKeyCnt];
       this.m_UIIE = this.m_Inst_Ask_Btn.GetComponent<UI_Invite_Event>();
@@ -747,11 +747,11 @@ public partial class PopupManager : MonoBehaviour
       NetworkManager.PTR.m_NotGameFriendList.Add(this.AskKey_UID[askKeyCnt]);
       // The key list uses the same two-column layout on its own board, starting from AskKeyPos.
       if (askKeyCnt % 2 == 0)
-        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(0.0f, (float) (-(askKeyCnt / 2) * 70), 0.0f);
+        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(0.0f, -(askKeyCnt / 2) * 70, 0.0f);
       else
-        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(230f, (float) (-(askKeyCnt / 2) * 70), 0.0f);
+        this.m_Inst_Ask_Btn.transform.localPosition = this.AskKeyPos + new Vector3(230f, -(askKeyCnt / 2) * 70, 0.0f);
       this.m_goAskInst.Add(this.m_Inst_Ask_Btn);
     }
-    this.m_KA_SA.ContentLength = (float) ((this.Max_AskKey_Cnt / 2 + 1) * 72);
+    this.m_KA_SA.ContentLength = (this.Max_AskKey_Cnt / 2 + 1) * 72;
   }
 }
