@@ -7,29 +7,29 @@ public class Test : MonoBehaviour
 {
     public delegate void DTest();
     event DTest d_Test;
-    AAA aaa = null;
+    StageLoader m_StageLoader = null;
 
 	void Start () 
     {
-        aaa = new AAA();
+        m_StageLoader = new StageLoader();
 	}
 
-    void qwe()
+    void SubscribeTest()
     {
-        // ASD removes itself after it runs, so the handler fires once per subscription.
-        d_Test += ASD;
+        // LogTestOnce removes itself after it runs, so the handler fires once per subscription.
+        d_Test += LogTestOnce;
     }
 
-    void ASD()
+    void LogTestOnce()
     {
         Debug.Log("Test");
-        d_Test -= ASD;
+        d_Test -= LogTestOnce;
     }
 
 	void Update ()
     {
         if (Input.GetKeyUp(KeyCode.Alpha1))
-            aaa.Create();
+            m_StageLoader.Create();
 
         if (Input.GetKeyUp(KeyCode.Alpha2))
         {
@@ -41,7 +41,7 @@ public class Test : MonoBehaviour
 }
 
 
-public class AAA
+public class StageLoader
 {
     GameObject m_go;
     Transform m_goTM;
