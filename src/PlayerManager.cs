@@ -475,7 +475,7 @@ public class PlayerManager : MonoBehaviour {
 					// started before the elapsed time is measured against it.
 					if(AESPlayerPrefs.GetInt("RemainTime") == 0)
 					{
-						AESPlayerPrefs.SetInt("RemainTime", 900);
+						AESPlayerPrefs.SetInt("RemainTime", Const.PLAYER_LIFE_REFILL);
 					}
 					
 					sPrevTime = AESPlayerPrefs.GetString("Player_Life_Login_Time");
@@ -492,7 +492,7 @@ public class PlayerManager : MonoBehaviour {
 					m_iPass_Sec = System.Convert.ToInt32(System.Math.Min(m_Pass_Time.TotalSeconds, int.MaxValue));
 					
 					//하트 풀채울 때까지 걸리는 시간보다 오래 종료되어 있었다면 하트를 최대로 셋팅
-					if(m_iPass_Sec > AESPlayerPrefs.GetInt("RemainTime") + (iLifeMax - iPrevLife - 1) * 900)
+					if(m_iPass_Sec > AESPlayerPrefs.GetInt("RemainTime") + (iLifeMax - iPrevLife - 1) * Const.PLAYER_LIFE_REFILL)
 					{
 						AESPlayerPrefs.SetInt("Player_Life", iLifeMax);
 					}
@@ -501,9 +501,9 @@ public class PlayerManager : MonoBehaviour {
 						// Each full 900 seconds adds one life, and the leftover seconds come off
 						// the timer; for example 2000 seconds gives 2 lives with 200 seconds
 						// remaining.
-						iLifeQuantity = m_iPass_Sec / 900;
+						iLifeQuantity = m_iPass_Sec / Const.PLAYER_LIFE_REFILL;
 						
-						iLifeRemain = m_iPass_Sec % 900;
+						iLifeRemain = m_iPass_Sec % Const.PLAYER_LIFE_REFILL;
 						
 						AESPlayerPrefs.SetInt("Player_Life", iPrevLife + iLifeQuantity);
 						
@@ -554,7 +554,7 @@ public class PlayerManager : MonoBehaviour {
 				{
 					if(LocalDataManager.PTR.Data.GetRemainTime() == 0)
 					{
-						LocalDataManager.PTR.Data.SetRemainTime(900);
+						LocalDataManager.PTR.Data.SetRemainTime(Const.PLAYER_LIFE_REFILL);
 					}
 					
 					sPrevTime = AESPlayerPrefs.GetString("Player_Life_NoLogin_Time");
@@ -568,7 +568,7 @@ public class PlayerManager : MonoBehaviour {
 					m_iPass_Sec = System.Convert.ToInt32(System.Math.Min(m_Pass_Time.TotalSeconds, int.MaxValue));
 					
 					//하트 풀채울 때까지 걸리는 시간보다 오래 종료되어 있었다면 remain을 0으로 셋팅
-					if(m_iPass_Sec > LocalDataManager.PTR.Data.GetRemainTime() + (iLifeMax - iPrevLife - 1) * 900)
+					if(m_iPass_Sec > LocalDataManager.PTR.Data.GetRemainTime() + (iLifeMax - iPrevLife - 1) * Const.PLAYER_LIFE_REFILL)
 					{
 						LocalDataManager.PTR.Data.SetLifeCount(iLifeMax);
 						
@@ -576,9 +576,9 @@ public class PlayerManager : MonoBehaviour {
 					}
 					else
 					{
-						iLifeQuantity = m_iPass_Sec / 900;
+						iLifeQuantity = m_iPass_Sec / Const.PLAYER_LIFE_REFILL;
 						
-						iLifeRemain = m_iPass_Sec % 900;
+						iLifeRemain = m_iPass_Sec % Const.PLAYER_LIFE_REFILL;
 						
 						// Offline, the whole-life count and the leftover seconds are passed as
 						// deltas to LocalDataManager instead of being written as totals.
@@ -678,7 +678,7 @@ public class PlayerManager : MonoBehaviour {
 					
 					if(AESPlayerPrefs.GetInt("Player_Life") < GameDataManager.PTR.GetPlayerMaxLife())
 					{
-						AESPlayerPrefs.SetInt("RemainTime", 900);	//15*60 (15분)
+						AESPlayerPrefs.SetInt("RemainTime", Const.PLAYER_LIFE_REFILL);	//15*60 (15분)
 					}
 					else
 					{
@@ -736,7 +736,7 @@ public class PlayerManager : MonoBehaviour {
 					
 					if(LocalDataManager.PTR.Data.GetLifeCount() < LocalDataManager.PTR.Data.GetMaxLife())
 					{
-						LocalDataManager.PTR.Data.SetRemainTime(900);	//15*60 (15분)
+						LocalDataManager.PTR.Data.SetRemainTime(Const.PLAYER_LIFE_REFILL);	//15*60 (15분)
 					}
 					else
 					{

@@ -725,7 +725,7 @@ public partial class PopupManager : MonoBehaviour
 		else if(LocalDataManager.PTR.Data.GetDailyBounsFree()) {
 			LocalDataManager.PTR.Data.SetDailyBounsFree(false);
 			// Offline, the next free spin unlocks after 82800 seconds, which is 23 hours.
-			LocalDataManager.PTR.Data.SetDailyBoundTime(82800);
+			LocalDataManager.PTR.Data.SetDailyBoundTime(Const.NL_DAILYTIME);
 		}
 		Set_DailyRoullette();
 		m_iReward_index = -1;
@@ -960,7 +960,7 @@ public partial class PopupManager : MonoBehaviour
 		System.DateTime.TryParse(AESPlayerPrefs.GetString("Player_Life_NoLogin_Time"), out savedate);
         System.DateTime loaddate = System.DateTime.Now;
         System.TimeSpan diff = loaddate - savedate;
-        int elapsedSecond = System.Convert.ToInt32(System.Math.Min(diff.TotalSeconds, (double)int.MaxValue));
+        int elapsedSecond = System.Convert.ToInt32(System.Math.Min(diff.TotalSeconds, int.MaxValue));
 		// If the cooldown ran out while the game was closed, the free spin comes back and the
 		// timer is cleared.
 		if(LocalDataManager.PTR.Data.GetDailyBounsTime() - elapsedSecond <= 0) {
