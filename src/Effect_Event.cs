@@ -4,7 +4,7 @@ public class Effect_Event : MonoBehaviour {
 
 	public SmoothMoves.BoneAnimation Eff_Ani ;
 
-	private bool m_Registered = false ;
+	private bool m_bRegistered = false ;
 
 	/// <summary>
 	/// Registers the handler once, so a pooled effect that is enabled again keeps a single
@@ -14,10 +14,10 @@ public class Effect_Event : MonoBehaviour {
 	{
 		Eff_Ani = GetComponent<SmoothMoves.BoneAnimation>() ;
 		
-		if(null != Eff_Ani && !m_Registered)
+		if(null != Eff_Ani && !m_bRegistered)
 		{
 			Eff_Ani.RegisterUserTriggerDelegate(EndAnimation) ;
-			m_Registered = true ;
+			m_bRegistered = true ;
 		}
 	}
 
