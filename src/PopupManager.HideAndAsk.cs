@@ -633,7 +633,7 @@ public partial class PopupManager : MonoBehaviour
   public void CheckAskHeart_Last()
   {
     // More buttons are added only when the scroll area is exactly at its end.
-    if ((double) this.m_HA_SA.Value != 1.0)
+    if (this.m_HA_SA.Value != 1.0)
       return;
     if (this.AskHeart_Name == null)
       this.AskHeart_Name = GameDataManager.PTR.GetInviteFriendName();
