@@ -153,6 +153,11 @@ public class AssetBundleManager : MonoBehaviour
 
             WWW www = WWW.LoadFromCacheOrDownload(m_Load_Data[i].URL, m_Load_Data[i].Version);
             yield return www;
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                Debug.Log("에셋 로드 실패 : " + m_Load_Data[i].Name);
+                continue;
+            }
 
             // The bundle is disposed right after its prefab is taken out. Unity keeps the loaded
             // GameObject, but the bundle is not unloaded.
@@ -171,6 +176,11 @@ public class AssetBundleManager : MonoBehaviour
 
             WWW www = WWW.LoadFromCacheOrDownload(m_DownLoad_Data[i].URL, m_DownLoad_Data[i].Version);
             yield return www;
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                Debug.Log("에셋 로드 실패 : " + m_DownLoad_Data[i].Name);
+                continue;
+            }
 
             GameObject m_goTemp = www.assetBundle.Load(m_DownLoad_Data[i].Name, typeof(GameObject)) as GameObject;
             m_AssetData.Add(m_DownLoad_Data[i].Name, m_goTemp);
@@ -180,8 +190,8 @@ public class AssetBundleManager : MonoBehaviour
 
         Debug.Log("에셋 번들 인스턴스 데이터 로드 완료");
 
-        // This status is only set after every bundle has loaded. An exception in either loop stops
-        // the coroutine before it gets here.
+        // This status is only set after both loops have run; a bundle that fails to download is
+        // skipped. An exception in either loop stops the coroutine before it gets here.
         Main.PTR.m_iLoginStatus = (int)LoginStatus.ASSET_CREATE;
     }
 
