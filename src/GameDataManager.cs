@@ -1656,13 +1656,13 @@ public class GameDataManager : MonoBehaviour
                 switch (cnt)
                 {
                     case 0:
-                        Key_Uerpath = GetTBoxSendImgSrc(Stage - 1, 1);
+                        Key_Uerpath = GetTBoxSendImgSrc(Stage - 1, 0);
                         break;
                     case 1:
-                        Key_Uerpath = GetTBoxSendImgSrc(Stage - 1, 2);
+                        Key_Uerpath = GetTBoxSendImgSrc(Stage - 1, 1);
                         break;
                     case 2:
-                        Key_Uerpath = GetTBoxSendImgSrc(Stage - 1, 3);
+                        Key_Uerpath = GetTBoxSendImgSrc(Stage - 1, 2);
                         break;
                     default:
                         break;
@@ -1677,7 +1677,7 @@ public class GameDataManager : MonoBehaviour
             {
                 Key_Uerpath = string.Empty;
             }
-            else if (PD.m_TBoxInfo.m_TBox[Stage - 1].m_KeySenderInfo.m_KeySender.Length == 0)      //키 .sendr 데이터 검색
+            else if (GetKeySenderCount(Stage - 1) == 0)      //키 .sendr 데이터 검색
             {
                 Key_Uerpath = "-1";      //정보가 없을 때 코인소모량만큼 되는 것으로...
             }
