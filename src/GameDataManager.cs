@@ -1386,12 +1386,13 @@ public class GameDataManager : MonoBehaviour
 		//만약 랭킹정보가 없다면 1을 리턴 
 		if (PD.m_GameInfo.m_game[GameIndex].m_Rankinfo != null)
 		{
+			Rank = PD.m_GameInfo.m_game[GameIndex].m_Rankinfo.m_Rank.Length + 1;
 			for (int i = 0; i < PD.m_GameInfo.m_game[GameIndex].m_Rankinfo.m_Rank.Length; i++)
 			{
 				iBestScore = System.Convert.ToInt32(PD.m_GameInfo.m_game[GameIndex].m_Rankinfo.m_Rank[i].best_score);
 				if (Score > iBestScore)
 				{
-					Rank = i;
+					Rank = i + 1;
 					break;
 				}
 			}
