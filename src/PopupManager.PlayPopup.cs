@@ -568,7 +568,7 @@ public partial class PopupManager : MonoBehaviour
 			}
 			else
 			{
-				if(iCoin >= 100)
+				if(iCoin >= (int)(m_Item_Cost[2] * m_fDisRate))
 				{
 					m_P_ItemChk[2].SetActive(true);
 					m_P_ItemBuyBtn[2].SetActive(false);
