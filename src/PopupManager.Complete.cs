@@ -503,6 +503,7 @@ public partial class PopupManager : MonoBehaviour
     public void Hide_Complete_Popup()
     {
         SoundManager.PTR.PlayOnceSound("click");
+        StopCoroutine("Start_Complete_SetPopupData");
         Hide_Popup("Popup_SComplete", Popup_SP.RIGHT);
 
         //랭킹업데이트
@@ -549,7 +550,7 @@ public partial class PopupManager : MonoBehaviour
         {
             m_goSC_Check.SetActive(false);
         }
-        StartCoroutine(Start_Complete_SetPopupData());
+        StartCoroutine("Start_Complete_SetPopupData");
     }
 
     public void SetSComplete_Check()

@@ -313,8 +313,9 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, (IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null), methodName); }
 
-        // Only coroutines started by name stop by name, and the game starts none by name.
+        // Only coroutines started by name stop by name.
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
     }
 

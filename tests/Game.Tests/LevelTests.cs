@@ -13,22 +13,37 @@ public class LevelTests
         host.Start();
         host.Send("wait 3\nclick Start_Play_Btn\nwait 8.5\nclick Intro_OK\nwait 3");
         Assert.Contains("Popup_Game_Success active", host.Play("red", true));
-        string shown = host.Send("wait 15\nshow Popup_SComplete\nshow SC_Level_Label");
-        string closed = host.Send("click SC_OK_Btn\nwait 1\nshow Popup_SComplete\nshow BGM\nshow Lobby\nkey Escape\nwait 1\nshow Popup_Exit_Game\nkey Escape\nwait 1");
+        // Each button closes the popup as soon as it takes a click, while its stars are still to come.
+        string CloseAtOnce(string button)
+        {
+            string popup = string.Empty;
+            for (int i = 0; i < 300 && !popup.Contains("Popup_SComplete active"); i++)
+            {
+                popup = host.Send("wait 0.1\nshow Popup_SComplete\nshow SC_Level_Label");
+            }
+            for (int i = 0; i < 100 && host.Send("wait 0.05\nclick " + button).Contains("refused"); i++)
+            {
+            }
+            return popup;
+        }
+        string shown = CloseAtOnce("SC_OK_Btn");
+        string closed = host.Send("wait 2\nshow Popup_SComplete\nshow SC_Star1\nshow BGM\nshow Lobby\nkey Escape\nwait 1\nshow Popup_Exit_Game\nkey Escape\nwait 1");
         host.Send("click Level2\nwait 1\nclick P_Play_Btn\nwait 4");
         Assert.Contains("Popup_Game_Success active", host.Play("blue", true));
-        string shownAgain = host.Send("wait 15\nshow Popup_SComplete");
-        string closedAgain = host.Send("click SC_Close\nwait 1\nshow Popup_SComplete");
+        string shownAgain = CloseAtOnce("SC_Close");
+        string closedAgain = host.Send("wait 2\nshow Popup_SComplete\nshow SC_Star1");
         host.Finish();
 
         Assert.Contains("Popup_SComplete active", shown);
         Assert.Contains("SC_Level_Label active (0, 0) text=\"Level 1\"", shown);
         Assert.Contains("Popup_SComplete inactive", closed);
+        Assert.Contains("SC_Star1 inactive", closed);
         Assert.Contains("BGM active (0, 0) sound=lobby", closed);
         Assert.Contains("Lobby active", closed);
         Assert.Contains("Popup_Exit_Game active", closed);
         Assert.Contains("Popup_SComplete active", shownAgain);
         Assert.Contains("Popup_SComplete inactive", closedAgain);
+        Assert.Contains("SC_Star1 inactive", closedAgain);
         LocalData saved = (LocalData)AESPlayerPrefs.LoadNormalData(Path.Combine(host.DataPath, "LocalData.dat"));
         Assert.Equal(3, saved.GetLevel());
         Assert.DoesNotContain("Exception", host.Output);
