@@ -672,7 +672,7 @@ public partial class PopupManager : MonoBehaviour
         // appears.
         yield return null;
 
-        while(m_bisLoop)
+        while(m_bisLoop && m_iStarOrder < PlayerManager.PTR.m_iStarPoint)
         {
             m_fTime += Time.deltaTime;
 
